@@ -1,0 +1,7 @@
+namespace Domain.BL.Ad
+{
+    public interface IAdjustEventProvider
+    {
+        void AddCallBack(string key, string value);
+    }
+}

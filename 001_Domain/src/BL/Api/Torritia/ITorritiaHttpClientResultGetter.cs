@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Domain.BL.Api.Torritia
+{
+    public interface ITorritiaHttpClientResultGetter
+    {
+        Task<string> GetAsync();
+
+        Task<string> GetFromSendDataAsync();
+    }
+}

@@ -1,0 +1,16 @@
+using Domain.BL.JsApi;
+
+namespace Domain.BL.Cache
+{
+    /// <summary>
+    /// キャッシュクリア時レスポンスクラス
+    /// </summary>
+    public class CacheClearResponce : JsApiResponse
+    {
+        /// <summary>
+        /// Adds no fields, so it carries only what JsApiResponse defines.
+        /// </summary>
+        public CacheClearResponce() { }
+    }
+
+}

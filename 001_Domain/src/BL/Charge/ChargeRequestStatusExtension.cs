@@ -1,0 +1,29 @@
+namespace Domain.BL.Charge
+{
+    public static class ChargeRequestStatusExtension
+    {
+        /// <summary>
+        /// OK maps to Complete, Canceled to Canceled, and every other status to Error.
+        /// </summary>
+        public static SettleMentStatus ConvertToSettleMentStatus(this ChargeRequestStatus status)
+        {
+            switch (status)
+            {
+                case ChargeRequestStatus.OK:
+                    return SettleMentStatus.Complete;
+                case ChargeRequestStatus.Canceled:
+                    return SettleMentStatus.Canceled;
+                default:
+                    return SettleMentStatus.Error;
+            }
+        }
+
+        /// <summary>
+        /// The store cache is cleared for every status except Canceled and OK.
+        /// </summary>
+        public static bool ShouldRemoveStoreCache(this ChargeRequestStatus status)
+        {
+            return status != ChargeRequestStatus.Canceled && status != ChargeRequestStatus.OK;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Threading.Tasks;
+using Domain.BL.LinkApi;
+using Xamarin.Forms;
+
+namespace Domain.BL.LinkApi.Service
+{
+    public class LinkBrowserLaunchService : ILinkApiService
+    {
+        public async Task<ILinkApiResponse> ExecuteAsync(string url)
+        {
+            return await Task.Factory.StartNew<LinkApiResponse>(() =>
+            {
+                Device.BeginInvokeOnMainThread(() => Device.OpenUri(new Uri(url)));
+                return new LinkApiResponse
+                {
+                    Status = LinkApiStatusCode.Success,
+                };
+            });
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Domain.BL.LinkApi.Service
+{
+    using System.Threading.Tasks;
+    using System.Net.Http;
+
+    using Domain.BL.LinkApi;
+
+    class SaveImage : ILinkApiService
+    {
+        public async Task<ILinkApiResponse> ExecuteAsync(string url)
+        {
+            return await Task.Factory.StartNew<LinkApiResponse>(() =>
+            {
+                this.DownloadImage(url);
+                return new LinkApiResponse
+                {
+                    Status = LinkApiStatusCode.Success
+                };
+            });
+        }
+
+        public void DownloadImage(string url)
+        {
+            var client = new HttpClient();
+            var stream = client.GetStreamAsync(url).Result;
+        }
+    }
+}

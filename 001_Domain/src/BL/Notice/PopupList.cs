@@ -1,0 +1,11 @@
+namespace Domain.BL.Notice
+{
+    using System.Collections.Generic;
+    using Newtonsoft.Json;
+
+    public class PopupList
+    {
+        [JsonProperty("pop_up_id")]
+        public List<int> PopupIdList { get; set; } = new List<int>();
+    }
+}

@@ -1,0 +1,63 @@
+namespace Domain.BL.Preference
+{
+    using System.Threading.Tasks;
+    using System.Linq;
+    using PCLStorage;
+
+    using Newtonsoft.Json;
+
+    public abstract class BasePreferenceIO
+    {
+
+        protected abstract string FolderName
+        {
+            get;
+        }
+
+        protected abstract IFolder RootFolder
+        {
+            get;
+            set;
+        }
+
+        public async Task RemoveAllAsync()
+        {
+            var existFiles = await (await GetRootFolder()).GetFilesAsync();
+            if (existFiles.Count <= 0) return;
+            existFiles.AsParallel().ForAll(async file => await file.DeleteAsync());
+        }
+
+        protected async Task<T> ResolveAsync<T>(string fileName)
+        {
+            var file = await GetFile(CreationCollisionOption.OpenIfExists, fileName);
+
+            var content = await file.ReadAllTextAsync();
+            return JsonConvert.DeserializeObject<T>(content);
+        }
+
+        protected async Task<T> ResolveOrNewIfNotExist<T>(string fileName) where T : new()
+        {
+            var existFile = await ResolveAsync<T>(fileName);
+            if (existFile != null) return existFile;
+
+            return new T();
+        }
+
+        protected async Task SaveAsync<T>(T obj, string fileName) =>
+            await (await GetFile(CreationCollisionOption.ReplaceExisting, fileName)).WriteAllTextAsync(JsonConvert.SerializeObject(obj));
+
+        async Task<IFile> GetFile(CreationCollisionOption option, string fileName)
+            => await (await GetRootFolder()).CreateFileAsync(fileName, option);
+
+        async Task<IFolder> GetRootFolder()
+        {
+            if (RootFolder == null)
+            {
+                RootFolder = await FileSystem.Current.LocalStorage.CreateFolderAsync(
+                    FolderName,
+                    CreationCollisionOption.OpenIfExists);
+            }
+            return RootFolder;
+        }
+    }
+}

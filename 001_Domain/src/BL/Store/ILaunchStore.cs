@@ -1,0 +1,7 @@
+namespace Domain.BL.Store
+{
+    public interface ILaunchStore
+    {
+        void OpenStore();
+    }
+}

@@ -1,0 +1,15 @@
+using Domain.BL.JsApi;
+
+namespace Domain.BL.Support
+{
+    /// <summary>
+    /// Response model for the support-open JS API.
+    /// </summary>
+    public class SupportOpenResponce : JsApiResponse
+    {
+        public SupportOpenResponce()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Domain.BL.UserDialogs
+{
+    public interface IUserDialogExtention
+    {
+        void UserDialogClosed();
+    }
+}

@@ -1,0 +1,19 @@
+namespace Domain.Config.Message
+{
+    /// <summary>
+    /// iOS用 プッシュ通知の許可を求めるメッセージ
+    /// </summary>
+    public class AllowNotificationConfirmMessage : IConfirmMessage
+    {
+        public string Title { get { return string.Empty; } }
+
+        /// <summary>
+        /// メッセージ
+        /// </summary>
+        public string Message { get { return "本アプリの通知設定を許可してください。"; } }
+
+        public string Accept { get { return "設定へ"; } }
+
+        public string Cancel { get { return "キャンセル"; } }
+    }
+}

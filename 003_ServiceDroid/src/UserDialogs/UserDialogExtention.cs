@@ -1,0 +1,19 @@
+using Domain.BL.Layout;
+using Domain.BL.UserDialogs;
+using Xamarin.Forms;
+
+namespace Service.Droid.UserDialogs
+{
+    public class UserDialogExtention : IUserDialogExtention
+    {
+        public void UserDialogClosed()
+        {
+            // Only in full-screen mode; the dialog can bring the navigation bar back, so hide it
+            // again.
+            if (LayoutResolver.IsFullScreen)
+            {
+                App.Instance.HideNavigationBar?.Invoke();
+            }
+        }
+    }
+}
