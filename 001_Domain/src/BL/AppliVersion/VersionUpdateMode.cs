@@ -18,6 +18,16 @@ namespace Domain.BL.AppliVersion
         /// <summary>
         /// 更新なし
         /// </summary>
-        NoUpdate = 99
+        NoUpdate = 99,
+
+        /// <summary>
+        /// Forcing.
+        /// </summary>
+        Force = Automatic,
+
+        /// <summary>
+        /// Optional.
+        /// </summary>
+        Optional = Manual,
     }
 }

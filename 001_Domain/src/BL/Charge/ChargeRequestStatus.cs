@@ -21,5 +21,10 @@ namespace Domain.BL.Charge
         /// エラー
         /// </summary>
         Error = 3,
+
+        /// <summary>
+        /// 所持していない
+        /// </summary>
+        ItemNotOwned = 4,
     }
 }

@@ -39,9 +39,9 @@ namespace Domain.BL.Game
             // an empty value elsewhere, which drops that entry.
             var headers = new System.Collections.Generic.Dictionary<string, string>
             {
-                {appConfig.OsPlatFormIdentifer, Device.OnPlatform(Resolver.AppliInfo.Version.ToString(), Resolver.AppliInfo.Version.Major.ToString(), string.Empty)},
+                {appConfig.OsPlatFormIdentifer, Xamarin.Forms.Device.OnPlatform(Resolver.AppliInfo.Version.ToString(), Resolver.AppliInfo.Version.Major.ToString(), string.Empty)},
                 {"DeviceName", Resolver.Device.Name},
-                {"DeviceType", Device.Idiom == TargetIdiom.Tablet ? "Tablet" : "Mobile"},
+                {"DeviceType", Xamarin.Forms.Device.Idiom == TargetIdiom.Tablet ? "Tablet" : "Mobile"},
                 {"TelService", Resolver.Device.TelephoneService},
                 {"OpensocialOwnerId", SnsId},
                 {"AppId", appConfig.AppId},

@@ -3,8 +3,6 @@ namespace Domain.BL.LinkApi
     using System;
     using System.Collections.Generic;
 
-    using Core.Api;
-
     class LinkApiErrorResponse : ILinkApiResponse
     {
         public LinkApiStatusCode? Status { get; set; }

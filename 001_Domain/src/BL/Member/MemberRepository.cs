@@ -7,8 +7,6 @@ namespace Domain.BL.Member
     using System.Linq;
     using System.Globalization;
 
-    using Core.Api;
-
     using Domain.BL.Api.Torritia;
 
     class MemberRepository

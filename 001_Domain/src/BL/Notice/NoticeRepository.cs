@@ -6,8 +6,6 @@ namespace Domain.BL.Notice
     using Domain.BL.Api.Torritia;
     using Domain.BL.Preference;
 
-    using Core.Api;
-
     public class NoticeRepository
     {
         public async Task<PopupList> FindPopupListAsync(CancellationToken ct = default(CancellationToken))

@@ -6,6 +6,6 @@ namespace Domain.BL.Notice
     public class PopupList
     {
         [JsonProperty("pop_up_id")]
-        public List<int> PopupIdList { get; set; } = new List<int>();
+        public Queue<int> PopupIdList { get; set; } = new Queue<int>();
     }
 }

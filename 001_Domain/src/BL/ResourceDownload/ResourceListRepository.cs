@@ -8,10 +8,10 @@ namespace Domain.BL.ResourceDownload
 	static class ResourceListRepository
 	{
 		/// <summary>
-		/// Holds one list per category folder; it is never assigned in this class except through
+		/// Holds one list per category folder; RemoveFileIfNeeded replaces it through
 		/// SetResourcePreferences.
 		/// </summary>
-		static Dictionary<string, ResourceList> ResourcePreferences { get; set; }
+		static Dictionary<string, ResourceList> ResourcePreferences { get; set; } = new Dictionary<string, ResourceList>();
 
 		public static async Task Add(ResourceKey key, ResourceInfo value)
 		{
@@ -89,7 +89,15 @@ namespace Domain.BL.ResourceDownload
 		}
 
 
-		static List<ResourceListSetting> resourceSettingList;
+		/// <summary>
+		/// One list per sound folder that ResourceLoader downloads into.
+		/// </summary>
+		static List<ResourceListSetting> resourceSettingList = new List<ResourceListSetting>
+		{
+			new ResourceListSetting("ResourceListBgm", "bgm"),
+			new ResourceListSetting("ResourceListSe", "se"),
+			new ResourceListSetting("ResourceListVoice", "voice"),
+		};
 	}
 
 	class ResourceListSetting

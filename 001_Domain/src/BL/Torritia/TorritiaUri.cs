@@ -11,12 +11,9 @@ namespace Domain.BL.Torritia
     {
         private static readonly Uri baseUri = Resolver.AppConfig.TorritiaUrl ;
 
-        public TorritiaUri(string relativeUrl, bool needAppId = true) : base(baseUri, relativeUrl)
+        public TorritiaUri(string relativeUrl, bool needAppId = true)
+            : base(needAppId ? new Uri(baseUri, relativeUrl).AddQueryParameter("app_id", Resolver.AppConfig.AppId).AbsoluteUri : new Uri(baseUri, relativeUrl).AbsoluteUri)
         {
-            if (needAppId)
-            {
-                this.AddQueryParameter("app_id", Resolver.AppConfig.AppId);
-            }
         }
     }
 }

@@ -10,14 +10,14 @@ namespace Domain.BL.Api.Torritia
     {
         /// <summary>
         /// Checks the top-level status before deserializing and throws on anything other than
-        /// Success.
+        /// Ok.
         /// </summary>
         public static T DeserializeAndEnsureStatus<T>(string json) where T : new()
         {
             // The JSON must contain an integer status field; if it is missing, the cast throws
             // before any status check.
             var status = (TorritiaApiStatus)(int)JObject.Parse(json)["status"];
-            if (status != TorritiaApiStatus.Success)
+            if (status != TorritiaApiStatus.Ok)
             {
                 throw new TorritiaApiStatusException(status);
             }

@@ -21,9 +21,9 @@ namespace Domain.BL.JsApi.Service
 
                 // A malformed linkUrl throws inside this callback, after success has already been
                 // sent back.
-                Device.BeginInvokeOnMainThread(()=>
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(()=>
                 {
-                    Device.OpenUri(new System.Uri(urlJson.ToString()));
+                    Xamarin.Forms.Device.OpenUri(new System.Uri(urlJson.ToString()));
                 });
 
                 return JsApiResponse.CreateSuccess();

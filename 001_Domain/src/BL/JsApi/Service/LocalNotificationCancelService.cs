@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Core.Extensions;
-using Domain.BL.LifeGame;
 using Domain.BL.Notification.Local;
 using Newtonsoft.Json.Linq;
 

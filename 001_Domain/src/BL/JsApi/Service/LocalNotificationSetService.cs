@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Threading.Tasks;
 using Core.Extensions;
-using Domain.BL.LifeGame;
 using Domain.BL.Notification.Local;
 using Newtonsoft.Json.Linq;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Core.Extensions;
-using Domain.BL.LifeGame;
 using Newtonsoft.Json.Linq;
 
 namespace Domain.BL.JsApi.Service

@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Domain.BL.JsApi.Service
 {
-    class VoicePlayService : IJsApiService
+    partial class VoicePlayService : IJsApiService
     {
         public async Task<IJsApiResponse> ExecuteAsync(string json)
         {
@@ -19,6 +19,9 @@ namespace Domain.BL.JsApi.Service
             }
 
             var voiceName = voiceNameJson.ToString();
+
+            // The BGM volume is changed before the voice starts.
+            ChangeBgmVolumeIfNeeded(json);
 
             var volume = JObject.Parse(json).SelectToken("volume").GetValueIfExist(-1f);
 

@@ -11,7 +11,7 @@ namespace Domain.BL.LinkApi.Service
         {
             return await Task.Factory.StartNew<LinkApiResponse>(() =>
             {
-                Device.BeginInvokeOnMainThread(() => Device.OpenUri(new Uri(url)));
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(() => Xamarin.Forms.Device.OpenUri(new Uri(url)));
                 return new LinkApiResponse
                 {
                     Status = LinkApiStatusCode.Success,

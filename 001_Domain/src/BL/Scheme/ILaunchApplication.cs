@@ -1,0 +1,7 @@
+namespace Domain.BL.Scheme
+{
+    public interface ILaunchApplication
+    {
+        void OpenApplication();
+    }
+}
