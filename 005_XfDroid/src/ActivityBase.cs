@@ -4,7 +4,6 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Widget;
-using Domain.DTO.Content;
 using Xamarin.Forms.Platform.Android;
 
 namespace Xf.Droid

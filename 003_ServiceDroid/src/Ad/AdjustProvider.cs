@@ -1,7 +1,6 @@
 using System;
 using Android.Net;
 using Com.Adjust.Sdk;
-using Domain;
 using Domain.BL.Ad;
 using static Android.App.Application;
 
@@ -71,9 +70,7 @@ namespace Service.Droid.Ad
 
 		public void OnResume()
 		{
-			// Each call adds another handler, so Adjust.OnResume runs once per subscription on
-			// every resume.
-			Resolver.Resume += (s, e) => Adjust.OnResume();
+			Adjust.OnResume();
 		}
 
 		public void OnSleep()

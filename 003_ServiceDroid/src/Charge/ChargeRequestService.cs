@@ -5,7 +5,6 @@ namespace Service.Droid.Charge
     using global::Android.Content;
     using global::Android.OS;
     using Com.Android.Vending.Billing;
-    using Core.Utility;
     using Domain;
     using Domain.BL.Charge;
     using Service.Droid.Charge.InAppBilling;

@@ -11,17 +11,17 @@ namespace Service.Droid.Charge
         /// </summary>
         private static readonly IReadOnlyDictionary<BillingResult, ChargeRequestStatus> RequestMap = new Dictionary<BillingResult, ChargeRequestStatus>
         {
-            [BillingResult.OK] = ChargeRequestStatus.Success,
-            [BillingResult.UserCanceled] = ChargeRequestStatus.Cancel,
-            [BillingResult.ItemAlreadyOwned] = ChargeRequestStatus.AlreadyOwned,
+            [BillingResult.OK] = ChargeRequestStatus.OK,
+            [BillingResult.UserCanceled] = ChargeRequestStatus.Canceled,
+            [BillingResult.ItemAlreadyOwned] = ChargeRequestStatus.ItemAlreadyOwned,
         };
 
         public static ChargeRequestStatus ConverRequest(int responseCode)
         {
             ChargeRequestStatus status;
             // Any billing code outside the three mapped results, including unknown ones, becomes
-            // InternalError.
-            return RequestMap.TryGetValue(BillingResultUtility.Create(responseCode), out status) ? status : ChargeRequestStatus.InternalError;
+            // Error.
+            return RequestMap.TryGetValue(BillingResultUtility.Create(responseCode), out status) ? status : ChargeRequestStatus.Error;
         }
     }
 }

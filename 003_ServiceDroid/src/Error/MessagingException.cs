@@ -5,7 +5,6 @@ using Android.Util;
 using Android.Webkit;
 using Domain.BL.Error;
 using Service.Droid;
-using Xamarin.Forms.Platform.Android;
 
 namespace Service.Droid.Error
 {

@@ -25,8 +25,20 @@ namespace Service.Droid.Notification
             manager.CancelAll();
         }
 
+		/// <summary>
+		/// Cancels the local notification alarms set since the app started and every shown
+		/// notification.
+		/// </summary>
 		public void DeleteAll()
 		{
+			LocalNotification.CancelAll();
+			DeletionPushNotificationField();
+		}
+
+		public bool OsNotificationPermission()
+		{
+			var manager = Application.Context.GetSystemService(global::Android.Content.Context.NotificationService) as NotificationManager;
+			return manager.AreNotificationsEnabled();
 		}
     }
 

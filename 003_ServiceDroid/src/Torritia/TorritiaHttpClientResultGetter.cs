@@ -2,7 +2,6 @@ namespace Service.Droid.Torritia
 {
     using System.Threading;
     using System.Threading.Tasks;
-    using Core.Logging;
     using Domain.BL.Api.Torritia;
 
     public class TorritiaHttpClientResultGetter : ITorritiaHttpClientResultGetter

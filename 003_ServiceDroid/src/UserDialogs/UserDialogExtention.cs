@@ -8,11 +8,11 @@ namespace Service.Droid.UserDialogs
     {
         public void UserDialogClosed()
         {
-            // Only in full-screen mode; the dialog can bring the navigation bar back, so hide it
+            // Only in full-screen mode; the dialog can bring the status bar back, so hide it
             // again.
             if (LayoutResolver.IsFullScreen)
             {
-                App.Instance.HideNavigationBar?.Invoke();
+                App.Instance.HideStatusBar?.Invoke();
             }
         }
     }

@@ -156,6 +156,21 @@ namespace Xf.Page.Contents
 			return HasWebViewLoaded == false && IsShowPopup == false;
 		}
 
+		/// <summary>
+		/// Sends the launch notice, then makes the first load of a page shown without popups.
+		/// </summary>
+		private void ExecuteLaunchTask()
+		{
+			ActionExecutor.ExecuteTask(async () =>
+			{
+				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Torritia.LaunchingRepository().NotifyAsync);
+				if (IsNeedInitialLoading())
+				{
+					await InitialLoading();
+				}
+			});
+		}
+
         private ContentsPageViewModel BuildPageViewModel()
         {
             var viewModel = new ContentsPageViewModel();

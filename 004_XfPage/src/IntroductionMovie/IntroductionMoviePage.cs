@@ -5,7 +5,6 @@ using Xf.Page.Contents;
 using Xf.Page.Movie;
 using Xf.Page.NonmemberTop;
 using Domain;
-using Domain.BL.Contents.BottomButton;
 using Domain.BL.Sound;
 using Xamarin.Forms;
 

@@ -1,6 +1,5 @@
 using Core.Extensions;
 using Domain;
-using Domain.BL.Contents.BottomButton;
 using Domain.BL.Sound;
 using Xf.Controls;
 using Xf.Controls.Media;

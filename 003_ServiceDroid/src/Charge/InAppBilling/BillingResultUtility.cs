@@ -19,7 +19,7 @@ namespace Service.Droid.Charge.InAppBilling
                     return ChargeRequestStatus.OK;
 
                 case BillingResult.UserCanceled:
-                    return ChargeRequestStatus.Cancel;
+                    return ChargeRequestStatus.Canceled;
 
                 case BillingResult.ItemAlreadyOwned:
                     return ChargeRequestStatus.ItemAlreadyOwned;

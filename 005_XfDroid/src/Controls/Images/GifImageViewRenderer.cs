@@ -1,6 +1,5 @@
 using Android.Content;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
@@ -8,6 +7,8 @@ using Android.Widget;
 using Felipecsl.GifImageViewLibrary;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+
+[assembly: ExportRenderer(typeof(Xf.Controls.Images.XGifImage), typeof(Xf.Droid.Controls.Images.GifImageViewRenderer))]
 
 namespace Xf.Droid.Controls.Images
 {

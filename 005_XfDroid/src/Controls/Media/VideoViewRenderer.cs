@@ -9,6 +9,8 @@ using Service.Droid;
 using System;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xf.Controls.Media.VideoView), typeof(Xf.Droid.Controls.Media.VideoViewRenderer))]
+
 namespace Xf.Droid.Controls.Media
 {
     /// <summary>

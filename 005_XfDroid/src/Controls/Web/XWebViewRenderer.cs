@@ -1,7 +1,6 @@
 using System;
 using Android.Content;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.Webkit;
 using Android.Widget;
 using Service.Droid.Error;
@@ -13,6 +12,8 @@ using static Android.Webkit.WebView;
 using Xf.Controls.Web;
 using Service.Droid;
 using Core.Extensions;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(XWebView), typeof(Xf.Droid.Controls.Web.XWebViewRenderer))]
 
 namespace Xf.Droid.Controls.Web
 {
@@ -193,7 +194,7 @@ namespace Xf.Droid.Controls.Web
                 var ex = webViewExceptionFactory.CreateForClientError(errorCode);
                 var res = this.xWebView.ShowErrorAlertIfNeeded<WebViewException>(ex);
                 // The error page is loaded only when the alert result asks for it.
-                if (res == LoadType.Error) { this.xWebView.LoadErrorPage(); }
+                if (res == LoadType.LoadErrorPage) { this.xWebView.LoadErrorPage(); }
                 isFinish = false;
                 Domain.BL.Error.ErrorHandler.Handle(ex);
             }
