@@ -138,6 +138,10 @@ namespace Device
             {
                 yield return file.File;
             }
+            if (view is Image webImage && webImage.Source is UriImageSource uri)
+            {
+                yield return System.IO.Path.GetFileName(uri.Uri.AbsolutePath);
+            }
             if (view is Label label && label.Text != null)
             {
                 yield return label.Text;

@@ -70,6 +70,7 @@ namespace Xf.Page.Contents
                     ProductId = productId
                 };
 
+                await new ChargeStartHistory().sendPostChargeStartHistory(request);
                 // On success the loading dialog stays visible; OnReceiveResponse hides it when the
                 // response arrives.
                 await ChargeRequestService.RequestAsync(request);

@@ -10,6 +10,7 @@ using Domain.BL.Footer;
 using Domain.BL.Image;
 using Domain.BL.Layout;
 using Domain.BL.Notice;
+using Domain.BL.Preference;
 using Domain.BL.Sound;
 using Domain.Config.Message;
 using Xamarin.Forms;
@@ -157,13 +158,15 @@ namespace Xf.Page.Contents
 		}
 
 		/// <summary>
-		/// Sends the launch notice, then makes the first load of a page shown without popups.
+		/// Sends the launch notice and registers the device and ad keys, then makes the first load of a page shown without popups.
 		/// </summary>
 		private void ExecuteLaunchTask()
 		{
 			ActionExecutor.ExecuteTask(async () =>
 			{
 				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Torritia.LaunchingRepository().NotifyAsync);
+				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Device.DeviceRepository().RegisterIdentifierKeyAsync);
+				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Ad.AdRepository().Register);
 				if (IsNeedInitialLoading())
 				{
 					await InitialLoading();
@@ -296,6 +299,8 @@ namespace Xf.Page.Contents
             }
 
             PopupBackground.IsVisible = true;
+            // The shown time keeps the popups from showing again until the next reset hour.
+            ActionExecutor.ExecuteTask(() => new PopupShow { LastShowTime = DateTime.Now }.SaveAsync());
 
             // Before the first page load a full backdrop image covers the empty web view.
             if (HasWebViewLoaded)

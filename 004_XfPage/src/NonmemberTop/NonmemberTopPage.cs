@@ -83,8 +83,8 @@ namespace Xf.Page.NonmemberTop
         }
 
         /// <summary>
-        /// Runs the service check and then the action, retrying both after a communication error
-        /// alert until they finish without throwing. The user cannot leave this loop except by
+        /// Runs the service check, the maintenance check and then the action, retrying them after a
+        /// communication error alert until they finish without throwing. The user cannot leave this loop except by
         /// success.
         /// </summary>
         async void OnTapAction(Func<Task> action)
@@ -101,7 +101,10 @@ namespace Xf.Page.NonmemberTop
                 try
                 {
                     await ServiceCheckDisplayMessageIfNeeded(true);
-                    await action();
+                    if (!await DisplayMessageIfMaintenanceState())
+                    {
+                        await action();
+                    }
                 }
                 catch
                 {
