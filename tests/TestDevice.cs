@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Threading.Tasks;
+using Android.Runtime;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,11 +11,13 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The in-process device: one data folder for the whole test run.
+    /// The in-process device: one data folder for the whole test run and, once started, the app's
+    /// Application with its services, reaching the stand-in server as its proxy.
     /// </summary>
     static class TestDevice
     {
         static readonly string dataFolder = CreateDataFolder();
+        static DeviceRun server;
 
         static string CreateDataFolder()
         {
@@ -23,6 +27,43 @@ namespace Tests
         }
 
         public static string UseDataFolder() => dataFolder;
+
+        /// <summary>
+        /// Runs the Application's OnCreate once, as Android does, with a Forms activity.
+        /// </summary>
+        public static void StartApp()
+        {
+            if (server != null)
+            {
+                return;
+            }
+            UseDataFolder();
+            server = new DeviceRun();
+            HttpClient.DefaultProxy = new WebProxy($"http://127.0.0.1:{server.Port}", true);
+            new Service.Droid.App(IntPtr.Zero, JniHandleOwnership.DoNotTransfer).OnCreate();
+            Xamarin.Forms.Forms.Init(new Xf.Droid.ActivityBase(), null);
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Dispose();
+        }
+
+        /// <summary>
+        /// What the device prints while the action runs.
+        /// </summary>
+        public static async Task<string> Shown(Func<Task> action)
+        {
+            var output = Console.Out;
+            var shown = new StringWriter();
+            Console.SetOut(shown);
+            try
+            {
+                await action();
+                await Task.Delay(100);
+            }
+            finally
+            {
+                Console.SetOut(output);
+            }
+            return shown.ToString();
+        }
     }
 
     /// <summary>
