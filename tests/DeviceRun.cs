@@ -19,37 +19,59 @@ namespace Tests
         int serverLine;
         int deviceLine;
 
-        public DeviceRun(string serverArgs = "", string dataFolder = null)
+        readonly string certificate = Path.Combine(Path.GetTempPath(), "server-" + Guid.NewGuid().ToString("N") + ".pem");
+
+        public DeviceRun(string serverArgs = "")
         {
-            DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(DataFolder);
-            server = new Output(Start("Server.dll", $"--port 0 --cert {DataFolder}/server-cert.pem {serverArgs}", new Dictionary<string, string>()));
+            server = new Output(Start("Server.dll", $"--port 0 --cert {certificate} {serverArgs}", new Dictionary<string, string>()));
             Port = int.Parse(WaitForServer("listening on 127.0.0.1:").Split(':').Last());
         }
 
-        public string DataFolder { get; }
+        /// <summary>
+        /// The device's data folder; a new device gets a new one.
+        /// </summary>
+        public string DataFolder { get; private set; }
 
         public int Port { get; }
 
         /// <summary>
-        /// Starts (or starts again) the device on the same data folder.
+        /// Starts the device, or starts it again on the same data folder unless it is a new device.
         /// </summary>
-        public DeviceRun Launch(string launchUri = "")
+        public DeviceRun Launch(string launchUri = "", bool newDevice = false)
         {
             device?.Stop();
+            if (DataFolder == null || newDevice)
+            {
+                DataFolder = Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N"));
+            }
             var proxy = $"http://127.0.0.1:{Port}";
             device = new Output(Start("Device.dll", launchUri, new Dictionary<string, string>
             {
                 ["DEVICE_DATA_DIR"] = DataFolder,
                 ["http_proxy"] = proxy,
                 ["https_proxy"] = proxy,
-                ["SSL_CERT_FILE"] = $"{DataFolder}/server-cert.pem",
+                ["SSL_CERT_FILE"] = certificate,
             }));
             deviceLine = 0;
             return this;
         }
 
         public void Send(string command) => device.Process.StandardInput.WriteLine(command);
+
+        public void Quit()
+        {
+            Send("quit");
+            device.Process.WaitForExit();
+        }
+
+        /// <summary>
+        /// Later waits look only at what is shown from now on.
+        /// </summary>
+        public void Skip()
+        {
+            deviceLine = device.Copy().Count;
+            serverLine = server.Copy().Count;
+        }
 
         /// <summary>
         /// Waits for the next device line, after the last one waited for, that contains the text.
@@ -59,11 +81,29 @@ namespace Tests
         public string WaitForServer(string text) => server.WaitFor(text, ref serverLine);
 
         /// <summary>
+        /// Waits until a file in the device's data folder holds the text, and returns the file.
+        /// </summary>
+        public string WaitForFile(string path, string text)
+        {
+            path = Path.Combine(DataFolder, path);
+            for (var i = 0; i < 100 && !(File.Exists(path) && File.ReadAllText(path).Contains(text)); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return File.ReadAllText(path);
+        }
+
+        /// <summary>
         /// The device lines shown so far after the last one waited for.
         /// </summary>
-        public IEnumerable<string> Since() => device.Lines.Skip(deviceLine);
+        public IEnumerable<string> Since() => device.Copy().Skip(deviceLine);
 
-        public IEnumerable<string> ServerLines => server.Lines;
+        /// <summary>
+        /// Every line the device has shown since it started.
+        /// </summary>
+        public IEnumerable<string> Shown => device.Copy();
+
+        public IEnumerable<string> ServerLines => server.Copy();
 
         public bool HasExited(int milliseconds) => device.Process.WaitForExit(milliseconds);
 
@@ -114,6 +154,14 @@ namespace Tests
                 {
                     Lines.Add(line);
                     Monitor.PulseAll(Lines);
+                }
+            }
+
+            public List<string> Copy()
+            {
+                lock (Lines)
+                {
+                    return Lines.ToList();
                 }
             }
 

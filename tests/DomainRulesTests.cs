@@ -64,7 +64,7 @@ namespace Tests
             Assert.Contains("NativeApi.error('appcall://no/such?callback=cb', 1,", unknown.BuildResponseScript());
 
             var json = Uri.EscapeDataString("{\"control\":\"Bgm\",\"action\":\"Play\",\"params\":{\"volume\":0.5}}");
-            var badParams = new JsApiController(new Uri($"http://ouji2.ja.romance-apps.example/mypage/top?nativeapp={json}"));
+            var badParams = new JsApiController(new Uri($"http://contents.example/mypage/top?nativeapp={json}"));
             Assert.Equal(JsApiStatusCode.ParamError, (await badParams.ExecuteAsync()).Status);
             Assert.Contains("NativeApi.finally", badParams.BuildResponseScript());
         }

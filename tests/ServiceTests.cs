@@ -34,7 +34,7 @@ namespace Tests
             await GameRegistry.SavePlayDataAsync(new CreateMemberResponse
             {
                 SnsId = "100001",
-                TopUrl = "http://ouji2.ja.romance-apps.example/mypage/top",
+                TopUrl = new Uri(Resolver.AppConfig.ContentsUrl, "mypage/top").AbsoluteUri,
                 LoginId = "session",
             });
         }
@@ -85,7 +85,7 @@ namespace Tests
             cookies.SetCookie(domainCookies);
 
             Assert.Equal(new[] { "JSG_LOGIN_SESSION=s1", "other=2" }, cookies.GetCookies(site).Select(c => $"{c.Name}={c.Value}"));
-            Assert.Empty(cookies.GetCookies(new Uri("http://ouji2.ja.romance-apps.example/")));
+            Assert.Empty(cookies.GetCookies(Resolver.AppConfig.ContentsUrl));
             cookies.RemoveAllCookie();
             Assert.Empty(cookies.GetCookies(site));
         }
@@ -108,12 +108,12 @@ namespace Tests
         public async Task ReflectorSendsThePurchaseAndGivesTheServersCallback()
         {
             await BecomeMember();
-            var request = new ChargeRequest { ChargeId = "c1", ProductId = "com.voltage.j.ouji2.item001", ListId = "1" };
+            var request = new ChargeRequest { ChargeId = "c1", ProductId = AppSettings.ProductId + ".item001", ListId = "1" };
             var purchase = new Purchase { ProductId = request.ProductId, DeveloperPayload = "c1", PurchaseToken = "token", Signature = "signature" };
 
             var reflection = await new ChargeReflector(new ChargeRequestResponse(request, ChargeRequestStatus.OK, 0, purchase)).ReflectAsync();
             Assert.True(reflection.IsSuccessful);
-            Assert.Equal("http://ouji2.ja.romance-apps.example/charge/complete?u_charge_info_id=c1", reflection.CallbackUrl.AbsoluteUri);
+            Assert.Equal(new Uri(Resolver.AppConfig.ContentsUrl, "charge/complete?u_charge_info_id=c1"), reflection.CallbackUrl);
 
             var failed = new ChargeReflector(new ChargeRequestResponse(request, ChargeRequestStatus.Error, 6));
             Assert.True(failed.ShoudConfirmStoreCacheOnError);
@@ -125,7 +125,7 @@ namespace Tests
         [Fact]
         public async Task APurchaseWhoseSignatureFailsIsNotAccepted()
         {
-            var request = new ChargeRequest { ChargeId = "c2", ProductId = "com.voltage.j.ouji2.item002", ListId = "2" };
+            var request = new ChargeRequest { ChargeId = "c2", ProductId = AppSettings.ProductId + ".item002", ListId = "2" };
             var received = new TaskCompletionSource<IChargeReflector>();
             EventHandler<ChargeReceiveResponseEventArgs> receive = (s, e) => received.TrySetResult(e.ChargeReflector);
             Resolver.ChargeRequestService.OnReceiveResponse += receive;

@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android's Android.Content.PM. The package's name and version come from
-// AndroidManifest.xml beside the program when it is there, else from the app's manifest values.
+// Stand-in for Mono.Android's Android.Content.PM. The package's name and version come from the
+// AndroidManifest.xml that ships beside the program.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,18 +12,13 @@ namespace Android.Content.PM
     {
         internal static readonly PackageManager Instance = new PackageManager();
 
-        internal static string Package { get; private set; } = "com.voltage.j.ouji2";
+        internal static string Package { get; private set; }
 
-        readonly PackageInfo info = new PackageInfo { VersionCode = 29, VersionName = "2.9" };
+        readonly PackageInfo info = new PackageInfo();
 
         PackageManager()
         {
-            var path = Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml");
-            if (!File.Exists(path))
-            {
-                return;
-            }
-            var manifest = XDocument.Load(path).Root;
+            var manifest = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml")).Root;
             XNamespace android = "http://schemas.android.com/apk/res/android";
             Package = (string)manifest.Attribute("package");
             info.VersionCode = (int)manifest.Attribute(android + "versionCode");
