@@ -19,6 +19,7 @@ namespace Tests
         int serverLine;
         int deviceLine;
 
+        readonly List<string> folders = new List<string>();
         readonly string certificate = Path.Combine(Path.GetTempPath(), "server-" + Guid.NewGuid().ToString("N") + ".pem");
 
         public DeviceRun(string serverArgs = "")
@@ -43,6 +44,7 @@ namespace Tests
             if (DataFolder == null || newDevice)
             {
                 DataFolder = Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N"));
+                folders.Add(DataFolder);
             }
             var proxy = $"http://127.0.0.1:{Port}";
             device = new Output(Start("Device.dll", launchUri, new Dictionary<string, string>
@@ -111,6 +113,11 @@ namespace Tests
         {
             device?.Stop();
             server.Stop();
+            File.Delete(certificate);
+            foreach (var folder in folders.Where(Directory.Exists))
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         static Process Start(string program, string arguments, Dictionary<string, string> environment)
