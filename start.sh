@@ -3,8 +3,8 @@
 # the server as its proxy, and trusts the certificate the server makes for the https host.
 set -e
 cd "$(dirname "$0")"
-dotnet build stubs/Device/Device.csproj -v q -nologo >&2
-dotnet build stubs/Server/Server.csproj -v q -nologo >&2
+dotnet build stubs/Device/Device.csproj -v q -nologo -clp:NoSummary >&2
+dotnet build stubs/Server/Server.csproj -v q -nologo -clp:NoSummary >&2
 export DEVICE_DATA_DIR="${DEVICE_DATA_DIR:-$PWD/device-data}"
 mkdir -p "$DEVICE_DATA_DIR"
 cert="$DEVICE_DATA_DIR/server-cert.pem"
