@@ -85,6 +85,7 @@ namespace Tests
         {
             using (var run = NewMember())
             {
+                run.Quit();
                 Directory.Delete(Path.Combine(run.DataFolder, "files"), true);
                 run.Launch();
                 run.WaitFor("[page] NonmemberTopPage");
@@ -102,6 +103,7 @@ namespace Tests
         {
             using (var run = NewMember())
             {
+                run.Quit();
                 Directory.Delete(Path.Combine(run.DataFolder, "files"), true);
                 run.Launch();
                 run.WaitFor("[page] NonmemberTopPage");
@@ -328,6 +330,8 @@ namespace Tests
                 Call(run, "voice/play", "{\"voiceName\":\"v01\",\"bgmVolume\":50}");
                 Assert.Contains(run.Shown, l => l.EndsWith("files/se/se01.m4a") && l.StartsWith("[media] start"));
                 Assert.Contains("[media] start " + Path.Combine(run.DataFolder, "files/voice/v01.m4a"), run.Shown);
+                Call(run, "bgm/stop", "{\"fadeOut\":true}");
+                run.WaitFor("[media] stop " + bgm);
             }
         }
 
@@ -375,10 +379,12 @@ namespace Tests
                 run.WaitFor("[dialog]  / hello [OK]");
                 run.Send("ok");
 
+                Call(run, "localnotification/set", "{\"message\":\"pending\",\"type\":2,\"delay\":60}");
                 Call(run, "notificationsetting/change", "{\"enable\":false}");
                 run.Send("push second");
+                run.Send("alarm");
                 Call(run, "useroption/notify");
-                Assert.DoesNotContain(run.Shown, l => l.Contains("second"));
+                Assert.DoesNotContain(run.Shown, l => l.StartsWith("[notify]") && (l.Contains("second") || l.Contains("pending")));
             }
         }
 
@@ -440,6 +446,7 @@ namespace Tests
             {
                 run.Send("sleep");
                 run.WaitForFile("files/Preference/AdvertisingFlag", "\"IsTruckInstalled\":true");
+                run.Quit();
                 File.Delete(Path.Combine(run.DataFolder, "files/Preference/UserBaseInfo"));
                 File.Delete(Path.Combine(run.DataFolder, "files/Preference/GameSetting"));
                 run.Launch();

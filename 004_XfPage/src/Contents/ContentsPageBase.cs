@@ -158,19 +158,21 @@ namespace Xf.Page.Contents
 		}
 
 		/// <summary>
-		/// Sends the launch notice and registers the device and ad keys, then makes the first load of a page shown without popups.
+		/// Sends the launch notice and makes the first load of a page shown without popups, then
+		/// registers the device and ad keys and reflects a purchase still owned.
 		/// </summary>
 		private void ExecuteLaunchTask()
 		{
 			ActionExecutor.ExecuteTask(async () =>
 			{
 				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Torritia.LaunchingRepository().NotifyAsync);
-				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Device.DeviceRepository().RegisterIdentifierKeyAsync);
-				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Ad.AdRepository().Register);
 				if (IsNeedInitialLoading())
 				{
 					await InitialLoading();
 				}
+				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Device.DeviceRepository().RegisterIdentifierKeyAsync);
+				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Ad.AdRepository().Register);
+				await ActionExecutor.ExecuteTaskAsync(chargeViewModel.GrantItemIfNeeded);
 			});
 		}
 
