@@ -285,7 +285,7 @@ namespace Tests
                 run.WaitFor("[js] UiNativeCooperation.openContactWindow(");
 
                 run.Send("tap btn_footer_support.png");
-                System.Threading.Thread.Sleep(600);
+                System.Threading.Thread.Sleep(1000);
                 run.Send("tap btn_support_cache_clear.png");
                 run.WaitFor("[dialog]  / キャッシュ削除した場合");
                 run.Send("yes");
@@ -295,7 +295,7 @@ namespace Tests
                 run.WaitFor("[video] start Movie/opmv.mp4");
                 run.WaitFor("[video] stop");
                 run.Send("tap btn_footer_support.png");
-                System.Threading.Thread.Sleep(600);
+                System.Threading.Thread.Sleep(1000);
                 run.Send("tap btn_support_transfer.png");
                 run.WaitFor("[webview] loaded " + Torritia + "transferTop");
 

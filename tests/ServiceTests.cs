@@ -146,6 +146,20 @@ namespace Tests
         }
 
         [Fact]
+        public void SignatureCheckAcceptsOnlyWhatTheKeySigned()
+        {
+            using (var rsa = System.Security.Cryptography.RSA.Create(2048))
+            {
+                var key = Convert.ToBase64String(rsa.ExportSubjectPublicKeyInfo());
+                var data = "{\"productId\":\"item\"}";
+                var signature = Convert.ToBase64String(rsa.SignData(System.Text.Encoding.UTF8.GetBytes(data), System.Security.Cryptography.HashAlgorithmName.SHA1, System.Security.Cryptography.RSASignaturePadding.Pkcs1));
+                Assert.True(Security.VerifyPurchase(key, data, signature));
+                Assert.False(Security.VerifyPurchase(key, data.Replace("item", "other"), signature));
+                Assert.False(Security.VerifyPurchase(Service.Droid.Config.ChargeConfig.BillingPublicKey, data, signature));
+            }
+        }
+
+        [Fact]
         public async Task SoundEffectSetsTheBgmVolumeInPercent()
         {
             await BgmPlayer.Instance.Play("bgm01");
