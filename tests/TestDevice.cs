@@ -42,7 +42,11 @@ namespace Tests
             HttpClient.DefaultProxy = new WebProxy($"http://127.0.0.1:{server.Port}", true);
             new Service.Droid.App(IntPtr.Zero, JniHandleOwnership.DoNotTransfer).OnCreate();
             Xamarin.Forms.Forms.Init(new Xf.Droid.ActivityBase(), null);
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Dispose();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            {
+                server.Dispose();
+                Directory.Delete(dataFolder, true);
+            };
         }
 
         /// <summary>
