@@ -26,6 +26,20 @@ namespace Tests
         }
 
         /// <summary>
+        /// A member's device whose app data is gone, as after a reinstall; the server still knows
+        /// the member by the device's identifier key.
+        /// </summary>
+        static DeviceRun ReinstalledMember()
+        {
+            var run = NewMember();
+            run.Quit();
+            Directory.Delete(Path.Combine(run.DataFolder, "files"), true);
+            run.Launch();
+            run.WaitFor("[page] NonmemberTopPage");
+            return run;
+        }
+
+        /// <summary>
         /// Runs a page command and returns the callback script that went back into the page.
         /// </summary>
         static string Call(DeviceRun run, string command, string parameters = "{}")
@@ -83,12 +97,8 @@ namespace Tests
         [Fact]
         public void Job03_RestoreBringsBackTheMemberTheServerKeepsForThisDevice()
         {
-            using (var run = NewMember())
+            using (var run = ReinstalledMember())
             {
-                run.Quit();
-                Directory.Delete(Path.Combine(run.DataFolder, "files"), true);
-                run.Launch();
-                run.WaitFor("[page] NonmemberTopPage");
                 run.Send("tap btn_top_restore_data.png");
                 run.WaitFor("[dialog]  / データを復旧します。");
                 run.Send("yes");
@@ -101,12 +111,8 @@ namespace Tests
         [Fact]
         public void Job03_PlayWithRecoveryDataAsksBeforeStartingAgain()
         {
-            using (var run = NewMember())
+            using (var run = ReinstalledMember())
             {
-                run.Quit();
-                Directory.Delete(Path.Combine(run.DataFolder, "files"), true);
-                run.Launch();
-                run.WaitFor("[page] NonmemberTopPage");
                 run.Send("tap btn_top_play_the_game.png");
                 run.WaitFor("[初めからスタート|データ復旧]");
                 run.Send("no");

@@ -134,13 +134,16 @@ namespace Device
 
         static System.Collections.Generic.IEnumerable<string> Names(View view)
         {
-            if (view is Image image && image.Source is FileImageSource file)
+            if (view is Image image)
             {
-                yield return file.File;
-            }
-            if (view is Image webImage && webImage.Source is UriImageSource uri)
-            {
-                yield return System.IO.Path.GetFileName(uri.Uri.AbsolutePath);
+                if (image.Source is FileImageSource file)
+                {
+                    yield return file.File;
+                }
+                if (image.Source is UriImageSource uri)
+                {
+                    yield return System.IO.Path.GetFileName(uri.Uri.AbsolutePath);
+                }
             }
             if (view is Label label && label.Text != null)
             {
