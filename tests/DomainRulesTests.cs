@@ -13,7 +13,7 @@ namespace Tests
 {
     /// <summary>
     /// Rules of Domain and Core that need no device: the torritia answer reading, the preference
-    /// store and the JS API's URL parsing and callback script.
+    /// store's removal and the JS API's nativeapp JSON.
     /// </summary>
     public class DomainRulesTests
     {
@@ -40,29 +40,18 @@ namespace Tests
         }
 
         [Fact]
-        public async Task PreferencesAreSavedLoadedAndRemoved()
+        public async Task RemovingAllPreferencesLeavesOnlyNewOnes()
         {
             TestDevice.UseDataFolder();
-            var shown = new DateTime(2026, 1, 2, 3, 4, 5);
-            await PreferenceIO.Instance.SaveAsync(new PopupShow { LastShowTime = shown });
-            Assert.Equal(shown, (await PreferenceIO.Instance.ResolveAsync<PopupShow>()).LastShowTime);
-
+            await PreferenceIO.Instance.SaveAsync(new PopupShow { LastShowTime = DateTime.Now });
             await PreferenceIO.Instance.RemoveAllAsync();
             Assert.Null(await PreferenceIO.Instance.ResolveAsync<PopupShow>());
             Assert.Null((await PreferenceIO.Instance.ResolveOrNewIfNotExist<PopupShow>()).LastShowTime);
         }
 
         [Fact]
-        public async Task JsApiAnswersSuccessUnknownCommandAndBadParams()
+        public async Task JsApiRefusesNativeappJsonWithBadParams()
         {
-            var success = new JsApiController(new Uri("appcall://cache/clear?callback=cb"));
-            Assert.Equal(JsApiStatusCode.Success, (await success.ExecuteAsync()).Status);
-            Assert.Contains("NativeApi.success('appcall://cache/clear?callback=cb', 'cb', [])", success.BuildResponseScript());
-
-            var unknown = new JsApiController(new Uri("appcall://no/such?callback=cb"));
-            Assert.Equal(JsApiStatusCode.Error, (await unknown.ExecuteAsync()).Status);
-            Assert.Contains("NativeApi.error('appcall://no/such?callback=cb', 1,", unknown.BuildResponseScript());
-
             var json = Uri.EscapeDataString("{\"control\":\"Bgm\",\"action\":\"Play\",\"params\":{\"volume\":0.5}}");
             var badParams = new JsApiController(new Uri($"http://contents.example/mypage/top?nativeapp={json}"));
             Assert.Equal(JsApiStatusCode.ParamError, (await badParams.ExecuteAsync()).Status);

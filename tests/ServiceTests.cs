@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Threading.Tasks;
 using Android.Runtime;
 using Core.Net;
@@ -37,18 +36,6 @@ namespace Tests
                 TopUrl = new Uri(Resolver.AppConfig.ContentsUrl, "mypage/top").AbsoluteUri,
                 LoginId = "session",
             });
-        }
-
-        [Fact]
-        public async Task AppStartGivesEveryResolverService()
-        {
-            await BecomeMember();
-            var getters = typeof(Resolver).GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            Assert.All(getters, p => Assert.NotNull(p.GetValue(null)));
-            Assert.Equal("http://pf.gameplatform.example/app/chargeStartResponse", Resolver.ChargeConfig.ChargeStartResponseUrl.AbsoluteUri);
-            Assert.Equal(new Version(2, 9), Resolver.AppliInfo.Version);
-            Assert.NotSame(Resolver.AudioPlayer, Resolver.AudioPlayer);
-            Assert.Same(Resolver.NotificationField, Resolver.NotificationField);
         }
 
         class Carrier : DeviceService

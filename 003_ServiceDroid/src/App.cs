@@ -13,6 +13,7 @@ using Service.Droid.Notification;
 using Service.Droid.Ad;
 using Service.Droid.Config;
 using Xamarin;
+using Xamarin.Forms.Platform.Android;
 using Service.Droid.Image;
 using Service.Droid.Notification.Local;
 using Core.Extensions;

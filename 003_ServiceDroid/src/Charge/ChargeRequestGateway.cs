@@ -9,6 +9,7 @@ namespace Service.Droid.Charge
     using Service.Droid.Charge.InAppBilling;
     using Service.Droid.Config;
     using Domain.BL.Charge;
+    using Xamarin.Forms.Platform.Android;
     /// <summary>
     /// Runs one purchase through the store and completes the returned task once with the outcome;
     /// calling Request again replaces the pending task.

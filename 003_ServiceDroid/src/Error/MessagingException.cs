@@ -5,6 +5,7 @@ using Android.Util;
 using Android.Webkit;
 using Domain.BL.Error;
 using Service.Droid;
+using Xamarin.Forms.Platform.Android;
 
 namespace Service.Droid.Error
 {

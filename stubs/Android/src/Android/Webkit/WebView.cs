@@ -18,11 +18,6 @@ namespace Android.Webkit
 {
     public class WebView : View
     {
-        /// <summary>
-        /// The WebViews not yet destroyed, newest last.
-        /// </summary>
-        public static readonly List<WebView> Live = new List<WebView>();
-
         static readonly HttpClient http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false }) { Timeout = TimeSpan.FromSeconds(30) };
 
         readonly List<string> history = new List<string>();
@@ -31,7 +26,6 @@ namespace Android.Webkit
 
         public WebView(Context context) : base(context)
         {
-            Live.Add(this);
         }
 
         public WebSettings Settings { get; } = new WebSettings();
@@ -79,7 +73,6 @@ namespace Android.Webkit
         public void Destroy()
         {
             loads++;
-            Live.Remove(this);
         }
 
         /// <summary>
