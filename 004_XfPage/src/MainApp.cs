@@ -47,7 +47,6 @@ namespace Xf
 
             await UpdateIfNeeded(GameRegistry.VersionUpdater);
             AdMeasurement.Initialize();
-            Resolver.DeviceTokenService.Register();
 
             if (GameRegistry.Player.IsMember)
             {

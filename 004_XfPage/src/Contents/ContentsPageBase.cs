@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Core.Extensions;
 using Core.Net;
 using Domain;
+using Domain.BL.Ad;
 using Domain.BL.Charge;
 using Domain.BL.Footer;
 using Domain.BL.Image;
@@ -12,6 +13,7 @@ using Domain.BL.Layout;
 using Domain.BL.Notice;
 using Domain.BL.Preference;
 using Domain.BL.Sound;
+using Domain.BL.Torritia;
 using Domain.Config.Message;
 using Xamarin.Forms;
 using Xf.Controls;
@@ -159,20 +161,22 @@ namespace Xf.Page.Contents
 
 		/// <summary>
 		/// Sends the launch notice and makes the first load of a page shown without popups, then
-		/// registers the device and ad keys and reflects a purchase still owned.
+		/// registers the device and ad keys, reflects a purchase still owned and registers the
+		/// push device token.
 		/// </summary>
 		private void ExecuteLaunchTask()
 		{
 			ActionExecutor.ExecuteTask(async () =>
 			{
-				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Torritia.LaunchingRepository().NotifyAsync);
+				await ActionExecutor.ExecuteTaskAsync(new LaunchingRepository().NotifyAsync);
 				if (IsNeedInitialLoading())
 				{
 					await InitialLoading();
 				}
 				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Device.DeviceRepository().RegisterIdentifierKeyAsync);
-				await ActionExecutor.ExecuteTaskAsync(new Domain.BL.Ad.AdRepository().Register);
+				await ActionExecutor.ExecuteTaskAsync(new AdRepository().Register);
 				await ActionExecutor.ExecuteTaskAsync(chargeViewModel.GrantItemIfNeeded);
+				Resolver.DeviceTokenService.Register();
 			});
 		}
 

@@ -24,7 +24,8 @@ namespace Xf.Page.NonmemberTop
     public class NonmemberTopPage : PageBase
     {
         /// <summary>
-        /// Set once a navigation has been pushed, so later taps on this page do nothing.
+        /// Set once a navigation has been pushed, so later taps on this page do nothing until it
+        /// shows again.
         /// </summary>
         bool isNavigatePage;
         /// <summary>
@@ -56,6 +57,12 @@ namespace Xf.Page.NonmemberTop
             // the music to start.
             ActionExecutor.ExecuteTask(() => BgmPlayer.Instance.Play("bgm01"));
             Domain.Resolver.WebViewCookieService.RemoveAllCookie();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            isNavigatePage = false;
         }
 
         void SetBackGround(RelativeLayout mainLayout)

@@ -22,7 +22,8 @@ namespace Domain.BL.LinkApi.Service
         public void DownloadImage(string url)
         {
             var client = new HttpClient();
-            var stream = client.GetStreamAsync(url).Result;
+            var image = client.GetByteArrayAsync(url).Result;
+            Resolver.ImageSave.SaveImageToStrage(image);
         }
     }
 }
