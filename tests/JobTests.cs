@@ -135,6 +135,10 @@ namespace Tests
                 run.WaitFor("[page] NonmemberTopPage");
                 run.Send("tap btn_top_transfer.png");
                 run.WaitFor("[page] TransferPage");
+                run.Send("back");
+                run.WaitFor("[page] NonmemberTopPage");
+                run.Send("tap btn_top_transfer.png");
+                run.WaitFor("[page] TransferPage");
                 run.WaitFor("[webview] loaded " + Torritia + "transferStartRequest");
                 run.Send($"url {Torritia}transferStartRequest?app_id=20&transfer_code=wrong");
                 run.WaitFor("[dialog] 認証エラー");
@@ -238,7 +242,8 @@ namespace Tests
                 run.Send("url link:app_control@launch_application=http://example.com/app");
                 run.WaitFor("[browser] http://example.com/app");
                 run.Send($"url link:app_control@save_image={Contents}saved.png");
-                run.WaitForServer("GET " + Contents + "saved.png");
+                var saved = run.WaitFor("[file] saved file://").Split("file://").Last();
+                Assert.True(File.Exists(saved));
             }
         }
 
@@ -334,6 +339,7 @@ namespace Tests
                 run.WaitFor(TopLoaded);
                 Call(run, "se/play", "{\"audioName\":\"se01\"}");
                 Call(run, "voice/play", "{\"voiceName\":\"v01\",\"bgmVolume\":50}");
+                Assert.Contains("[media] volume 0.5 " + bgm, run.Shown);
                 Assert.Contains(run.Shown, l => l.EndsWith("files/se/se01.m4a") && l.StartsWith("[media] start"));
                 Assert.Contains("[media] start " + Path.Combine(run.DataFolder, "files/voice/v01.m4a"), run.Shown);
                 Call(run, "bgm/stop", "{\"fadeOut\":true}");
@@ -342,17 +348,20 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_SoundOffKeepsTheAppSilent()
+        public void Job11_SilentModePausesTheSoundUntilItEnds()
         {
             using (var run = NewMember())
             {
-                run.Quit();
-                File.WriteAllText(Path.Combine(run.DataFolder, "files/Preference/UserOption"), "{\"IsPermitSound\":false}");
-                run.Launch();
-                run.WaitFor("[page] ContentsPage");
-                Assert.Contains("NativeApi.success(", Call(run, "bgm/play", "{\"audioName\":\"bgm01\"}"));
-                Assert.Contains("NativeApi.success(", Call(run, "se/play", "{\"audioName\":\"se01\"}"));
-                Assert.DoesNotContain(run.Shown, l => l.StartsWith("[media] start"));
+                var bgm = Path.Combine(run.DataFolder, "files/bgm/bgm01.m4a");
+                run.Send("silent on");
+                run.WaitFor("[media] pause " + bgm);
+                var silent = run.Shown.Count();
+                Call(run, "bgm/play", "{\"audioName\":\"bgm01\"}");
+                Call(run, "se/play", "{\"audioName\":\"se01\"}");
+                Assert.Contains("NativeApi.success(", Call(run, "voice/play", "{\"voiceName\":\"v01\"}"));
+                Assert.DoesNotContain(run.Shown.Skip(silent), l => l.StartsWith("[media] start"));
+                run.Send("silent off");
+                run.WaitFor("[media] start " + bgm);
             }
         }
 
@@ -378,7 +387,6 @@ namespace Tests
         {
             using (var run = NewMember())
             {
-                run.Launch();
                 run.WaitForServer("nativeapp/set_device_token?device_token_id=");
                 run.Send("push hello");
                 run.WaitFor(": hello");

@@ -80,6 +80,10 @@ namespace Device
                 case "alarm":
                     AlarmManager.FireAll();
                     break;
+                case "silent":
+                    var audio = (Android.Media.AudioManager)Android.App.Application.Context.GetSystemService(Context.AudioService);
+                    audio.RingerMode = argument == "on" ? Android.Media.RingerMode.Silent : Android.Media.RingerMode.Normal;
+                    break;
                 case "":
                     break;
                 default:

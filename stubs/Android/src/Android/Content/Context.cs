@@ -1,7 +1,9 @@
 // Stand-in for Mono.Android's Android.Content: the context, intents, receivers and service binding.
-// Starting an activity prints what the phone would open; the media scanner broadcast prints the saved file.
+// Starting an activity prints what the phone would open; the media scanner broadcast prints the saved file,
+// and a broadcast reaches the receivers registered for its action.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.App;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -44,9 +46,24 @@ namespace Android.Content
             Console.WriteLine(intent.Action == Intent.ActionView ? $"[browser] {intent.Data}" : $"[app] start {intent.Action} {intent.Data}");
         }
 
+        static readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> receivers = new List<(BroadcastReceiver, IntentFilter)>();
+
+        public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
+        {
+            receivers.Add((receiver, filter));
+            return null;
+        }
+
         public void SendBroadcast(Intent intent)
         {
-            Console.WriteLine($"[file] saved {intent.Data}");
+            if (intent.Action == Intent.ActionMediaScannerScanFile)
+            {
+                Console.WriteLine($"[file] saved {intent.Data}");
+            }
+            foreach (var registered in receivers.Where(r => r.Filter.Action == intent.Action).ToList())
+            {
+                registered.Receiver.OnReceive(this, intent);
+            }
         }
     }
 
@@ -88,6 +105,14 @@ namespace Android.Content
             return this;
         }
 
+        public int GetIntExtra(string name, int defaultValue) => Extras.Get(name) is Java.Lang.Integer value ? value.IntValue() : defaultValue;
+
+        public Intent PutExtra(string name, int value)
+        {
+            Extras.PutInt(name, value);
+            return this;
+        }
+
         public Intent SetData(Android.Net.Uri data)
         {
             Data = data;
@@ -106,6 +131,16 @@ namespace Android.Content
     public abstract class BroadcastReceiver : Java.Lang.Object
     {
         public abstract void OnReceive(Context context, Intent intent);
+    }
+
+    public class IntentFilter : Java.Lang.Object
+    {
+        public IntentFilter(string action)
+        {
+            Action = action;
+        }
+
+        internal string Action { get; }
     }
 
     public interface IServiceConnection

@@ -1,8 +1,11 @@
 // Stand-in for Mono.Android's Android.Media: the media player plays nothing. It prints start, pause,
-// stop and release, and a player that does not loop completes a second after it starts.
+// stop, release and volume, and a player that does not loop completes a second after it starts. The
+// audio manager holds the ringer mode and broadcasts its changes.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
 using Android.Views;
 using Java.IO;
 
@@ -10,11 +13,29 @@ namespace Android.Media
 {
     public class AudioManager : Java.Lang.Object
     {
-        public RingerMode RingerMode => RingerMode.Normal;
+        public const string RingerModeChangedAction = "android.media.RINGER_MODE_CHANGED";
+        public const string ExtraRingerMode = "android.media.EXTRA_RINGER_MODE";
+
+        RingerMode ringerMode = RingerMode.Normal;
+
+        public RingerMode RingerMode
+        {
+            get => ringerMode;
+            set
+            {
+                if (value == ringerMode)
+                {
+                    return;
+                }
+                ringerMode = value;
+                Application.Context.SendBroadcast(new Intent(RingerModeChangedAction).PutExtra(ExtraRingerMode, (int)value));
+            }
+        }
     }
 
     public enum RingerMode
     {
+        Silent = 0,
         Normal = 2,
     }
 
@@ -41,9 +62,7 @@ namespace Android.Media
 
         public void SetDisplay(ISurfaceHolder sh) => video = true;
 
-        public void SetVolume(float leftVolume, float rightVolume)
-        {
-        }
+        public void SetVolume(float leftVolume, float rightVolume) => Print($"volume {leftVolume:0.###}");
 
         public void Prepare()
         {
