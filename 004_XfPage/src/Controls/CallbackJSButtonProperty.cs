@@ -1,3 +1,5 @@
+using Domain.Config.Support;
+
 namespace Xf.Controls
 {
     /// <summary>
@@ -5,6 +7,11 @@ namespace Xf.Controls
     /// </summary>
     public class CallbackJSButtonProperty
     {
+        /// <summary>
+        /// Opens the contact window on the contact page; the support menu and the footer both use it.
+        /// </summary>
+        public static readonly CallbackJSButtonProperty Contact = new CallbackJSButtonProperty($"{SupportConfig.ContactCallbackJS}('{SupportConfig.ContactUrl}')");
+
         public string CallbackScript { get; }
 
         public CallbackJSButtonProperty(string callbackScript)

@@ -16,7 +16,7 @@ namespace Xf.Controls.Footer
             Create(2, "btn_footer_reload.png", FooterButtonActionType.Reload),
             Create(3, "btn_footer_help.png", FooterButtonActionType.UrlLink, SupportConfig.HowToPlayUrl.AbsoluteUri),
             Create(4, "btn_footer_support.png", FooterButtonActionType.Support),
-            Create(5, "btn_footer_contact.png", FooterButtonActionType.CallbackJS, script: $"{SupportConfig.ContactCallbackJS}('{SupportConfig.ContactUrl}')"),
+            Create(5, "btn_footer_contact.png", FooterButtonActionType.CallbackJS, script: CallbackJSButtonProperty.Contact.CallbackScript),
             Create(6, "btn_footer_mypage.png", FooterButtonActionType.UrlLink, "mypage/top"),
         };
 

@@ -15,8 +15,7 @@ namespace Xf.Controls.SupportMenu
 
         public SupportMenuDetail()
         {
-            var contact = new CallbackJSButtonProperty($"{SupportConfig.ContactCallbackJS}('{SupportConfig.ContactUrl}')");
-            SupportMenuHeader.AddButton(this, "btn_support_contact.png", () => OnTapCallbackJSButton?.Invoke(this, contact));
+            SupportMenuHeader.AddButton(this, "btn_support_contact.png", () => OnTapCallbackJSButton?.Invoke(this, CallbackJSButtonProperty.Contact));
 
             foreach (var link in new (string Image, Uri Url)[]
             {
