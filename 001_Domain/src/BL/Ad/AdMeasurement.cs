@@ -133,6 +133,12 @@ namespace Domain.BL.Ad
         {
             Resolver.Adjust.OnSleep();
 
+            // Flags this session never loaded are read first, so the stored ones are kept.
+            if (!IsTrackInstalled.HasValue || !IsTrackFirstPurchased.HasValue)
+            {
+                await SetFlags();
+            }
+
             var preference = new AdvertisingPreference();
             if (IsInstallTrackingEnabled())
             {

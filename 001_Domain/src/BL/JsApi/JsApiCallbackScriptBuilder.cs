@@ -62,7 +62,7 @@ namespace Domain.BL.JsApi
         {
             var strings = new List<string>()
             {
-                $"'{url.AbsoluteUri}'",
+                $"'{EscapeForScript(url.AbsoluteUri)}'",
             };
 
             // The contents are only passed when there is a callback name to receive them.
@@ -93,7 +93,7 @@ namespace Domain.BL.JsApi
                 message = error.Message;
             }
 
-            var callFunctionScript = $"NativeApi.error('{url.AbsoluteUri}', {(int)response.Status.Value}, '{EscapeForScript(message)}')";
+            var callFunctionScript = $"NativeApi.error('{EscapeForScript(url.AbsoluteUri)}', {(int)response.Status.Value}, '{EscapeForScript(message)}')";
 
             return BuildCallFunctionScript("NativeApi.error", callFunctionScript);
         }
@@ -125,7 +125,7 @@ namespace Domain.BL.JsApi
         /// <returns></returns>
         string BuildFinallyScript()
         {
-            var callFunctionScript = $"NativeApi.finally('{url.AbsoluteUri}', {(int)response.Status.Value})";
+            var callFunctionScript = $"NativeApi.finally('{EscapeForScript(url.AbsoluteUri)}', {(int)response.Status.Value})";
             return BuildCallFunctionScript("NativeApi.finally", callFunctionScript);
         }
 

@@ -152,6 +152,10 @@ namespace Domain.BL.JsApi
                     response.Status = JsApiStatusCode.Success;
                 }
             }
+            catch (JsApiException e)
+            {
+                response = new JsApiErrorResponse(e);
+            }
             catch (Exception e)
             {
                 response = new JsApiErrorResponse(e, JsApiStatusCode.Error);

@@ -31,7 +31,7 @@ namespace Domain.BL.LinkApi
         {
             var linkApiUrl = url.ToString().Replace("link:app_control@", "");
             serviceKey = linkApiUrl.Split("=").First();
-            parameter = linkApiUrl.Replace(serviceKey + "=", "");
+            parameter = linkApiUrl.Remove(0, Math.Min(serviceKey.Length + 1, linkApiUrl.Length));
         }
 
         public async Task<ILinkApiResponse> ExecuteAsync()

@@ -24,7 +24,7 @@ namespace Domain.BL.Preference
         {
             var existFiles = await (await GetRootFolder()).GetFilesAsync();
             if (existFiles.Count <= 0) return;
-            existFiles.AsParallel().ForAll(async file => await file.DeleteAsync());
+            await Task.WhenAll(existFiles.Select(file => file.DeleteAsync()));
         }
 
         protected async Task<T> ResolveAsync<T>(string fileName)

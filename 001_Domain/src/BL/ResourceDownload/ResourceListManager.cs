@@ -61,6 +61,9 @@ namespace Domain.BL.ResourceDownload
 			{
 				await RemoveAll(resourceList.Value.FolderName);
 			}
+
+			// The in-memory lists are emptied too, so no record of a deleted file is left.
+			ResourceListRepository.SetResourcePreferences(new Dictionary<string, ResourceList>());
 		}
 
 		private async Task RemoveAll(string directoryName)

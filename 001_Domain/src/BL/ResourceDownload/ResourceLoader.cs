@@ -20,10 +20,15 @@ namespace Domain.BL.ResourceDownload
 
 		public async Task<DownloadResultStatus> GetDownloadResultStatus()
 		{
-			var resourceDownload = await ResourceDownloadRegistry.Resolve(Setting);
-			// Uses the reuse-if-present path, so a cached file is never re-checked against the
-			// server.
-			return await resourceDownload.DownloadIfNeededWhenUse();
+			// Holds the resource info lock, as the page's downloads do, so a prune or cache clear
+			// never runs over the lists while this one reads or adds a record.
+			using (await ResourceInfoIO.LockAsync())
+			{
+				var resourceDownload = await ResourceDownloadRegistry.Resolve(Setting);
+				// Uses the reuse-if-present path, so a cached file is never re-checked against the
+				// server.
+				return await resourceDownload.DownloadIfNeededWhenUse();
+			}
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Domain.BL.ServiceCheck
 		{
 			get
 			{
-				return Status == ServiceCheckStatus.UnderMaintenance || (Status == ServiceCheckStatus.Warning && Message != string.Empty) || Status == ServiceCheckStatus.ServiceTerminated;
+				return Status == ServiceCheckStatus.UnderMaintenance || (Status == ServiceCheckStatus.Warning && !string.IsNullOrEmpty(Message)) || Status == ServiceCheckStatus.ServiceTerminated;
 			}
 		}
 

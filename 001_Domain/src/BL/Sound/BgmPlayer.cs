@@ -56,11 +56,13 @@ namespace Domain.BL.Sound
 				return;
         	}
 
-			// The previous player is stopped before the platform player replaces it.
+			// The previous player is stopped and released before the platform player replaces it.
 			player?.Stop();
+			player?.Dispose();
 			player = Resolver.AudioPlayer;
 			player.Looping = true;
 			player.Volume = volume;
+			CurrentVolume = volume;
 
 			// Player is prepared but not started while the app is inactive; Resume plays it later.
 			if (!Resolver.AppliInfo.IsActive)

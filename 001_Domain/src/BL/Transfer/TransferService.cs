@@ -24,7 +24,7 @@ namespace Domain.BL.Transfer
             Resolver.VLinkService.AccessVLinkAPI();
             try
             {
-                new TransferRepository().NotifyComplete().Start();
+                await new TransferRepository().NotifyComplete();
             }
             catch
             {

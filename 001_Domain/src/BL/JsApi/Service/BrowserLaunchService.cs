@@ -14,16 +14,15 @@ namespace Domain.BL.JsApi.Service
             {
                 var urlJson = JObject.Parse(json).SelectToken("linkUrl");
 
-                if(urlJson.IsNullOrEmpty())
+                // A linkUrl that is not an absolute URI is a parameter error.
+                if(urlJson.IsNullOrEmpty() || !System.Uri.TryCreate(urlJson.ToString(), System.UriKind.Absolute, out var uri))
                 {
                     return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
                 }
 
-                // A malformed linkUrl throws inside this callback, after success has already been
-                // sent back.
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(()=>
                 {
-                    Xamarin.Forms.Device.OpenUri(new System.Uri(urlJson.ToString()));
+                    Xamarin.Forms.Device.OpenUri(uri);
                 });
 
                 return JsApiResponse.CreateSuccess();

@@ -18,7 +18,7 @@ namespace Domain.BL.JsApi.Service
                 return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
             }
 
-            HttpClient hc = new HttpClient();
+            using HttpClient hc = new HttpClient();
 
             var image = await hc.GetByteArrayAsync(urlJson.ToString());
 

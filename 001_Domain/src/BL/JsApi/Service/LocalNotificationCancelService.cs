@@ -19,14 +19,12 @@ namespace Domain.BL.JsApi.Service
                     return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
                 }
 
-                // Cancel is called before the type is checked, so a type of zero or less is still
-                // passed to it, then answered with ParamError.
-                Resolver.LocalNotification.Cancel(type.Value<int>());
-
                 if(type.Value<int>() <= 0)
                 {
                     return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
                 }
+
+                Resolver.LocalNotification.Cancel(type.Value<int>());
 
                 return JsApiResponse.CreateSuccess();
             });

@@ -21,7 +21,7 @@ namespace Domain.BL.LinkApi.Service
 
         public void DownloadImage(string url)
         {
-            var client = new HttpClient();
+            using var client = new HttpClient();
             var image = client.GetByteArrayAsync(url).Result;
             Resolver.ImageSave.SaveImageToStrage(image);
         }
