@@ -84,13 +84,13 @@ namespace Service.Droid.Notification
 				.PackageManager
 				.GetLaunchIntentForPackage(Application.Context.PackageName);
 
-			// The pending intent uses a fixed request code and is OneShot, so it can be used only
-			// once.
+			// Every notification shares this pending intent with its fixed request code; it is not
+			// one-shot, so tapping one does not cancel it for the others.
 			return PendingIntent.GetActivity(
 				Application.Context,
 				NotificationConfig.PendingIntentId,
 				launchIntent,
-				PendingIntentFlags.OneShot
+				PendingIntentFlags.UpdateCurrent
 			);
 		}
 	}

@@ -76,11 +76,11 @@ namespace Service.Droid.Charge.InAppBilling
                 this.BillingHandler = new InAppBillingHandler(this.activity, this.Service, this.publicKey);
                 // Connected becomes true only after support is confirmed and the handler exists.
                 this.Connected = true;
-                this.connectTcs.SetResult(this);
+                this.connectTcs.TrySetResult(this);
             }
             catch (Exception e)
             {
-                this.connectTcs.SetException(e);
+                this.connectTcs.TrySetException(e);
             }
         }
 

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Android.App;
 using Android.Gms.Gcm;
+using Domain;
 using Domain.BL.Notification.Remote;
 
 namespace Service.Droid.Notification.Remote
@@ -16,12 +17,12 @@ namespace Service.Droid.Notification.Remote
             }
 
             // Register blocks on the network, so it runs off the caller's thread; the caller does
-            // not await it and exceptions are not observed.
-            Task.Run(async () =>
+            // not await it and exceptions go to the error handler.
+            ActionExecutor.ExecuteTask(() => Task.Run(async () =>
             {
                 var token = GoogleCloudMessaging.GetInstance(Application.Context).Register(NotificationConfig.SenderId);
                 await new DeviceTokenRegistrationService().Register(token);
-            });
+            }));
         }
     }
 }
