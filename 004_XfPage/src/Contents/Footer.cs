@@ -111,15 +111,14 @@ namespace Xf.Page.Contents
         /// </summary>
         public void SetFooterButton(FooterButtonSettings footerSettings)
         {
-            // ComparingFooterButton returns true when any current button matches the settings, so
-            // only a match lets the update go on.
+            // ComparingFooterButton returns true when any current button differs from the settings,
+            // so settings identical to what is shown are skipped.
             if (ComparingFooterButton(footerSettings) == false)
             {
                 return;
             }
 
-            // On a count other than six the list has already been cleared and refilled, but the
-            // grid keeps showing the old button views.
+            // On a count other than six the buttons shown are kept.
             if (SetFooterData(footerSettings) == false)
             {
                 return;
@@ -138,23 +137,24 @@ namespace Xf.Page.Contents
         }
 
         /// <summary>
-        /// Rebuilds ButtonList from the settings and reports whether it now holds exactly
-        /// MaxButtonNumber buttons.
+        /// Rebuilds ButtonList from the settings when they hold exactly MaxButtonNumber buttons,
+        /// and reports whether they did.
         /// </summary>
         private bool SetFooterData(FooterButtonSettings footerSettings)
         {
             try
             {
-                ButtonList.Clear();
+                var buttons = new List<FooterButton>();
                 footerSettings.ForEach(x =>
                 {
-                    ButtonList.Add(new FooterButton(x));
+                    buttons.Add(new FooterButton(x));
                 });
 
-                if (ButtonList.Count != MaxButtonNumber)
+                if (buttons.Count != MaxButtonNumber)
                 {
                     return false;
                 }
+                ButtonList = buttons;
             }
             catch (Exception e)
             {
@@ -180,7 +180,8 @@ namespace Xf.Page.Contents
         }
 
         /// <summary>
-        /// Clears the grid first so repeated calls do not stack duplicate children; assumes
+        /// Clears the grid and takes it out of the layout first so repeated calls do not stack
+        /// duplicate children; assumes
         /// ButtonList holds at least six entries or indexing throws.
         /// </summary>
         private void SetButtonLayout()
@@ -196,6 +197,7 @@ namespace Xf.Page.Contents
             // OnFinishLoading toggle which of the two is visible.
             GridFooterMenuButton.Children.Add(LoadingIcon, 5, 0);
 
+            FooterLayout.Children.Remove(GridFooterMenuButton);
             FooterLayout.Children.Add(GridFooterMenuButton,
                 Constraint.Constant(0), Constraint.Constant(0), Constraint.RelativeToParent(p => p.Width), Constraint.RelativeToParent(p => p.Height));
 

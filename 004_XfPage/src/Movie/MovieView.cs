@@ -42,10 +42,11 @@ namespace Xf.Page.Movie
             var width = MovieImageWidth * (Domain.Resolver.Device.ScreenHeight / (double)MovieImageHeight);
             var x = (int)((Domain.Resolver.Device.ScreenWidth - width) / 2);
             // When the movie would be as wide as the screen or wider, it is narrowed to the screen
-            // width. In that case x stays at zero or below.
+            // width and starts at the left edge.
             if (x <= 0)
             {
                 width = Domain.Resolver.Device.ScreenWidth;
+                x = 0;
             }
             view = new VideoView
             {

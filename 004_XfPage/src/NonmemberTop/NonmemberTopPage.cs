@@ -118,15 +118,12 @@ namespace Xf.Page.NonmemberTop
                     await UserDialog.AlertCommunicationErrorAsync();
                     continue;
                 }
-                finally
-                {
-                    // The finally block runs on every pass, including the ones that retry, so taps
-                    // are enabled again while the error alert is showing.
-                    isActionEnabled = true;
-                }
 
                 break;
             }
+
+            // Taps are enabled again only after the last pass, so none start while a retry runs.
+            isActionEnabled = true;
         }
 
         Task OnTapTransfer()
