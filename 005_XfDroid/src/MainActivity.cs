@@ -24,6 +24,8 @@ namespace Xf.Droid
                   DataScheme = "torritiaouji2")]
     public class MainActivity : ActivityBase
     {
+        System.EventHandler launchBrowser;
+
         // Fullscreen is set before Forms loads so the first frame has no status bar; the flag is
         // toggled later through App.Instance.
         protected override void OnCreate(Bundle bundle)
@@ -35,11 +37,9 @@ namespace Xf.Droid
             CachedImageRenderer.Init();
             LoadApplication(new MainApp());
 
-            // Any browser launch from ad measurement finishes this activity.
-            AdMeasurement.OnLaunchBrowser += (s, e) =>
-            {
-                Finish();
-            };
+            // Any browser launch from ad measurement finishes this activity, until it is destroyed.
+            launchBrowser = (s, e) => Finish();
+            AdMeasurement.OnLaunchBrowser += launchBrowser;
 
             Service.Droid.App.Instance.ShowStatusBar = () =>
             {
@@ -65,6 +65,12 @@ namespace Xf.Droid
                     ErrorHandler.Handle(ex);
                 }
             }
+        }
+
+        protected override void OnDestroy()
+        {
+            AdMeasurement.OnLaunchBrowser -= launchBrowser;
+            base.OnDestroy();
         }
     }
 }

@@ -72,6 +72,11 @@ namespace Xf.Droid.Controls.Media
                     mc.Visibility = ViewStates.Gone;
                 }
                 Control?.StopPlayback();
+                // The player drawing to the surface is the one that plays, so it is stopped and
+                // released here.
+                player?.Stop();
+                player?.Release();
+                player = null;
                 Resolver.Resume -= MovieResume;
                 Resolver.Sleep -= MovieSleep;
                 if (isPlayFromWebView)
@@ -106,9 +111,12 @@ namespace Xf.Droid.Controls.Media
             }
         }
 
+        /// <summary>
+        /// Pauses, so MovieResume can start the same player again.
+        /// </summary>
         void MovieSleep(object s, EventArgs e)
         {
-            player?.Stop();
+            player?.Pause();
         }
 
         /// <summary>

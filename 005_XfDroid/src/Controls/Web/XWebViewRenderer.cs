@@ -25,15 +25,21 @@ namespace Xf.Droid.Controls.Web
 
         /// <summary>
         /// The status bar is shown on every element change; the native WebView is built only for
-        /// the first element.
+        /// the first element and later ones are bound to it.
         /// </summary>
         protected override void OnElementChanged(ElementChangedEventArgs<XWebView> e)
         {
             base.OnElementChanged(e);
             Service.Droid.App.Instance.ShowStatusBar?.Invoke();
 
+            // A new element in place of an old one gets the built WebView's client and actions.
             if (e.OldElement != null)
             {
+                if (e.NewElement != null)
+                {
+                    Control.SetWebViewClient(new XWebViewClient(this.Element));
+                    BindAction();
+                }
                 return;
             }
 
@@ -142,7 +148,7 @@ namespace Xf.Droid.Controls.Web
         readonly XWebView xWebView;
 
         /// <summary>
-        /// Reset to true on each navigation or resource load, set false after an error, and passed
+        /// Reset to true on each navigation or page start, set false after an error, and passed
         /// to OnPageFinished to tell success from failure.
         /// </summary>
         bool isFinish = true;
@@ -156,6 +162,7 @@ namespace Xf.Droid.Controls.Web
 
         public override void OnPageStarted(Android.Webkit.WebView view, string url, Bitmap favicon)
         {
+            isFinish = true;
             base.OnPageStarted(view, url, favicon);
             xWebView.OnPageStarted();
         }
@@ -174,16 +181,16 @@ namespace Xf.Droid.Controls.Web
 
         public override void OnLoadResource(Android.Webkit.WebView view, string url)
         {
-            isFinish = true;
             base.OnLoadResource(view, url);
         }
 
         /// <summary>
         /// Forwards the request-based error overload to the code-based one, so both paths report
-        /// errors the same way.
+        /// errors the same way; a failed sub-resource of the page is not a page error.
         /// </summary>
         public override void OnReceivedError(Android.Webkit.WebView view, IWebResourceRequest request, WebResourceError error)
         {
+            if (!request.IsForMainFrame) { return; }
             this.OnReceivedError(view, error.ErrorCode, error.Description, request.Url.ToString());
         }
 

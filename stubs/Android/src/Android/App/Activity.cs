@@ -19,6 +19,11 @@ namespace Android.App
         public void Finish()
         {
             Console.WriteLine("[app] finish");
+            OnDestroy();
+        }
+
+        protected virtual void OnDestroy()
+        {
         }
 
         protected internal virtual void OnCreate(Bundle savedInstanceState)

@@ -239,6 +239,7 @@ namespace Android.Webkit
     public interface IWebResourceRequest
     {
         Android.Net.Uri Url { get; }
+        bool IsForMainFrame { get; }
     }
 
     public class WebResourceError : Java.Lang.Object
