@@ -225,7 +225,9 @@ namespace Tests
                 }
                 run.WaitFor("[dialog]  / 画像の保存が完了しました。");
 
-                Assert.Contains("NativeApi.error('appcall://no/such", Call(run, "no/such"));
+                run.Send("url appcall://no/such?q=it's&callback=cb_quote");
+                Assert.Contains("NativeApi.error('appcall://no/such?q=it\\'s", run.WaitFor("'cb_quote'"));
+                Assert.Contains(", 201, ''", Call(run, "browser/launch", "{\"linkUrl\":\"no url\"}"));
                 Assert.Contains(", 201, ''", Call(run, "se/play", "{\"volume\":0.5}"));
             }
         }
@@ -311,11 +313,18 @@ namespace Tests
                 run.WaitFor("[webview] loaded " + Torritia + "transferTop");
 
                 var button = "{\"sort_number\":{0},\"enable_flag\":1,\"image\":{\"file_name\":\"{1}\",\"update_at\":\"1\"},\"active_image\":{\"file_name\":\"\",\"update_at\":\"\"},\"inactive_image\":{\"file_name\":\"\",\"update_at\":\"\"},\"action\":{\"command\":\"{2}\",\"url\":\"{3}\",\"function\":\"\"}}";
-                var footer = "{\"footer\":[" + string.Join(",", Enumerable.Range(1, 6).Select(i => button
+                Func<int, string> footer = count => "{\"footer\":[" + string.Join(",", Enumerable.Range(1, count).Select(i => button
                     .Replace("{0}", i.ToString()).Replace("{1}", $"new_{i}.png").Replace("{2}", i == 1 ? "url_link" : "reload").Replace("{3}", i == 1 ? Contents + "event/top" : ""))) + "]}";
-                Assert.Contains("NativeApi.success(", Call(run, "footer/order", footer));
+                Assert.Contains("NativeApi.success(", Call(run, "footer/order", footer(6)));
                 run.Send("tap new_1.png");
                 run.WaitFor("[webview] loaded " + Contents + "event/top");
+
+                // Settings that are not six buttons leave the footer as it is.
+                Call(run, "footer/order", footer(5).Replace("new_", "five_"));
+                run.Send("tap new_2.png");
+                run.WaitFor("[webview] loaded " + Contents + "event/top");
+                Call(run, "useroption/notify");
+                Assert.DoesNotContain(run.Shown, l => l.Contains("UNHANDLED ERROR"));
             }
         }
         [Fact]
@@ -344,6 +353,13 @@ namespace Tests
                 Assert.Contains("[media] start " + Path.Combine(run.DataFolder, "files/voice/v01.m4a"), run.Shown);
                 Call(run, "bgm/stop", "{\"fadeOut\":true}");
                 run.WaitFor("[media] stop " + bgm);
+
+                // The next track fades from its own volume, not from where the last fade ended.
+                Call(run, "bgm/play", "{\"audioName\":\"bgm02\"}");
+                var played = run.Shown.Count();
+                Call(run, "bgm/stop", "{\"fadeOut\":true}");
+                run.WaitFor("[media] stop " + Path.Combine(run.DataFolder, "files/bgm/bgm02.m4a"));
+                Assert.True(run.Shown.Skip(played).Count(l => l.StartsWith("[media] volume")) > 50);
             }
         }
 
@@ -376,7 +392,12 @@ namespace Tests
                 run.WaitFor(TopLoaded);
 
                 Call(run, "movie/play", "{\"movie_type\":1}");
+                run.Send("sleep");
+                run.WaitFor("[video] pause Movie/opmv.mp4");
+                run.Send("resume");
+                run.WaitFor("[video] start Movie/opmv.mp4");
                 run.WaitFor("[video] stop");
+                run.WaitFor("[video] release Movie/opmv.mp4");
                 run.WaitFor("[media] start " + Path.Combine(run.DataFolder, "files/bgm/bgm01.m4a"));
                 Assert.Contains("NativeApi.error(", Call(run, "movie/play", "{\"movie_type\":2}"));
             }
@@ -459,7 +480,17 @@ namespace Tests
             using (var run = NewMember())
             {
                 run.Send("sleep");
-                run.WaitForFile("files/Preference/AdvertisingFlag", "\"IsTruckInstalled\":true");
+                var flags = run.WaitForFile("files/Preference/AdvertisingFlag", "\"IsTruckInstalled\":true");
+                run.Quit();
+
+                // A later session that never loads the flags keeps them when it sleeps.
+                var flagsFile = Path.Combine(run.DataFolder, "files/Preference/AdvertisingFlag");
+                var saved = File.GetLastWriteTimeUtc(flagsFile);
+                run.Launch();
+                run.WaitFor("[page] ContentsPage");
+                run.Send("sleep");
+                System.Threading.SpinWait.SpinUntil(() => File.GetLastWriteTimeUtc(flagsFile) != saved && File.ReadAllText(flagsFile).EndsWith("}"), 10000);
+                Assert.Equal(flags, File.ReadAllText(flagsFile));
                 run.Quit();
                 File.Delete(Path.Combine(run.DataFolder, "files/Preference/UserBaseInfo"));
                 File.Delete(Path.Combine(run.DataFolder, "files/Preference/GameSetting"));
