@@ -181,8 +181,7 @@ namespace Xf.Page.Contents
 
         /// <summary>
         /// Clears the grid and takes it out of the layout first so repeated calls do not stack
-        /// duplicate children; assumes
-        /// ButtonList holds at least six entries or indexing throws.
+        /// duplicate children; assumes ButtonList holds at least six entries or indexing throws.
         /// </summary>
         private void SetButtonLayout()
         {

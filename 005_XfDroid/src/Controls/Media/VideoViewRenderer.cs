@@ -37,15 +37,19 @@ namespace Xf.Droid.Controls.Media
         }
 
         /// <summary>
-        /// The callback is removed so a later Start must register again; player is nulled after
-        /// Release so later calls become no-ops.
+        /// The callback is removed so a later Start must register again; ReleasePlayer nulls the
+        /// player so later calls become no-ops.
         /// </summary>
         public void SurfaceDestroyed(ISurfaceHolder holder)
         {
             this.isSurfaceDestory = true;
             holder.RemoveCallback(this);
             this.mc?.Hide();
+            ReleasePlayer();
+        }
 
+        void ReleasePlayer()
+        {
             if (player == null) { return; }
 
             if(player.IsPlaying)
@@ -74,9 +78,7 @@ namespace Xf.Droid.Controls.Media
                 Control?.StopPlayback();
                 // The player drawing to the surface is the one that plays, so it is stopped and
                 // released here.
-                player?.Stop();
-                player?.Release();
-                player = null;
+                ReleasePlayer();
                 Resolver.Resume -= MovieResume;
                 Resolver.Sleep -= MovieSleep;
                 if (isPlayFromWebView)
