@@ -23,7 +23,7 @@ namespace Xf.Droid.Controls.Media
 
         MediaController mc;
         VideoView videoView;
-        bool isSurfaceDestory;
+        bool isSurfaceDestroyed;
 
         bool isPlayFromWebView;
 
@@ -33,7 +33,7 @@ namespace Xf.Droid.Controls.Media
 
         public void SurfaceChanged(ISurfaceHolder holder, [GeneratedEnum] Format format, int width, int height)
         {
-            this.isSurfaceDestory = false;
+            this.isSurfaceDestroyed = false;
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Xf.Droid.Controls.Media
         /// </summary>
         public void SurfaceDestroyed(ISurfaceHolder holder)
         {
-            this.isSurfaceDestory = true;
+            this.isSurfaceDestroyed = true;
             holder.RemoveCallback(this);
             this.mc?.Hide();
             ReleasePlayer();
@@ -103,7 +103,7 @@ namespace Xf.Droid.Controls.Media
         /// </summary>
         void MovieResume(object s, EventArgs e)
         {
-            if (isSurfaceDestory == false)
+            if (isSurfaceDestroyed == false)
             {
                 player?.Start();
             }
@@ -212,7 +212,7 @@ namespace Xf.Droid.Controls.Media
         /// </summary>
         public void SurfaceCreated(ISurfaceHolder holder)
         {
-            isSurfaceDestory = false;
+            isSurfaceDestroyed = false;
 
             this.SetPlayer();
 
@@ -220,7 +220,7 @@ namespace Xf.Droid.Controls.Media
             {
                 // Completion after the surface is gone is ignored, so FinishedPlay fires only for
                 // a visible playback.
-                if (isSurfaceDestory) { return; }
+                if (isSurfaceDestroyed) { return; }
                 Element?.FinishedPlay();
             };
 
