@@ -60,7 +60,7 @@ namespace Xf.Droid.Controls.Web
             webView.Settings.SetAppCacheEnabled(true);
 
             // Wide viewport and overview mode are applied only on API 19 and later.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 19)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat)
             {
                 webView.Settings.UseWideViewPort = true;
                 webView.Settings.LoadWithOverviewMode = true;

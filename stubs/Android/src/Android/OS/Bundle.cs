@@ -37,13 +37,18 @@ namespace Android.OS
     {
     }
 
+    public enum BuildVersionCodes
+    {
+        Kitkat = 19,
+    }
+
     public static class Build
     {
         public static string Model => "Nexus 5";
 
         public static class VERSION
         {
-            public static int SdkInt => 19;
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.Kitkat;
             public static string Release => "4.4.4";
         }
     }
