@@ -13,12 +13,12 @@ namespace Domain.BL.JsApi.Service
     {
         public async Task<IJsApiResponse> ExecuteAsync(string json)
         {
-            var audioName = JObject.Parse(json).SelectToken("audioName");
+            var audioNameJson = JObject.Parse(json).SelectToken("audioName");
             // A missing or empty audioName is rejected before any volume change is applied.
-            if (audioName.IsNullOrEmpty())
+            if (audioNameJson.IsNullOrEmpty())
                 return JsApiResponse.CreateWithStatus(JsApiStatusCode.ParamError);
 
-            var _audioName = audioName.ToString();
+            var audioName = audioNameJson.ToString();
 
             // The BGM volume is changed before the effect starts, so it applies even when the
             // effect volume is out of range.
@@ -32,12 +32,12 @@ namespace Domain.BL.JsApi.Service
 
             if (volume.Between(0, 1))
             {
-                await SePlayer.Instance.Play(_audioName, volume);
+                await SePlayer.Instance.Play(audioName, volume);
                 SePlayer.Instance.ChangeCurrentPlayingTuneVolume(volume);
             }
             else
             {
-                await SePlayer.Instance.Play(_audioName);
+                await SePlayer.Instance.Play(audioName);
             }
 
             return JsApiResponse.CreateSuccess();
@@ -49,9 +49,9 @@ namespace Domain.BL.JsApi.Service
             if (bgmVolume.IsNullOrEmpty()) return;
             // bgmVolume is read as an int, so a fractional value such as 0.5 is converted to an
             // integer before it is applied.
-            var _bgmVolume = bgmVolume.ToObject<int>();
+            var bgmVolumePercent = bgmVolume.ToObject<int>();
 
-            BgmPlayer.Instance.ChangeCurrentPlayingTuneVolume(_bgmVolume);
+            BgmPlayer.Instance.ChangeCurrentPlayingTuneVolume(bgmVolumePercent);
         }
     }
 }

@@ -16,9 +16,9 @@ namespace Domain.BL.JsApi.Service
             if (bgmVolume.IsNullOrEmpty()) return;
             // bgmVolume is read as an int, so a fractional value is converted to an integer before
             // it is applied.
-            var _bgmVolume = bgmVolume.ToObject<int>();
+            var bgmVolumePercent = bgmVolume.ToObject<int>();
 
-            BgmPlayer.Instance.ChangeCurrentPlayingTuneVolume(_bgmVolume);
+            BgmPlayer.Instance.ChangeCurrentPlayingTuneVolume(bgmVolumePercent);
         }
     }
 }
