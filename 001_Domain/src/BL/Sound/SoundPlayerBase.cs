@@ -46,19 +46,19 @@ namespace Domain.BL.Sound
 		{
 			if (player == null) return;
 
-			float newindex = currentVolume + change;
-			if (newindex <= MinimumRate)
+			float newVolume = currentVolume + change;
+			if (newVolume <= MinimumRate)
 			{
-				newindex = MinimumRate;
+				newVolume = MinimumRate;
 				// Stop runs only if the fade was not cleared elsewhere, so clearing IsFadingOut
 				// aborts the stop.
 				if (IsFadingOut) player?.Stop();
 				IsFadingOut = false;
 				return;
 			}
-			else if (newindex >= MaxRate)
+			else if (newVolume >= MaxRate)
 			{
-				newindex = MaxRate;
+				newVolume = MaxRate;
 				player?.Stop();
 				IsFadingOut = false;
 				return;
@@ -70,9 +70,9 @@ namespace Domain.BL.Sound
 				return;
 			}
 
-			if (newindex.Between(MinimumRate, MaxRate))
-				player?.ChangeCurrentPlayingTuneVolume(newindex);
-			currentVolume = newindex;
+			if (newVolume.Between(MinimumRate, MaxRate))
+				player?.ChangeCurrentPlayingTuneVolume(newVolume);
+			currentVolume = newVolume;
 		}
 	}
 
