@@ -13,7 +13,7 @@ namespace Domain.BL.AppliVersion
         /// </summary>
         public async Task<VersionUpdater> FindVersionUpdaterAsync(CancellationToken ct = default(CancellationToken))
         {
-            var responceString = await Resolver
+            var responseString = await Resolver
                 .CreateTorritiaHttpClientResultGetter(
                     new TorritiaHttpClient(
                           TorritiaHttpConditionFactory.Create("appVersionCheck")
@@ -22,7 +22,7 @@ namespace Domain.BL.AppliVersion
                 ).GetAsync();
             // Deserialize failures are permitted here, and VersionUpdater reads LatestVersion
             // directly, so the result must not be null.
-            var info = responceString.PermitDeserializeFailure<UpdateInfo>();
+            var info = responseString.PermitDeserializeFailure<UpdateInfo>();
             return new VersionUpdater(Resolver.AppliInfo, info);
         }
 

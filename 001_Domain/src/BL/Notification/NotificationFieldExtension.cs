@@ -4,13 +4,13 @@ namespace Domain.BL.Notification
 
     public static class NotificationFieldExtension
     {
-        public static void OnAlertNotification(this INotificationField instanse, string message)
+        public static void OnAlertNotification(this INotificationField instance, string message)
         {
             if (message.IsNullOrWhiteSpace()) return;
             if (!GameRegistry.UserOption.IsPermitNotification) return;
             if (! Resolver.AppliInfo.IsActive) return;
-            instanse.AlertNotification?.Invoke(message);
-            instanse.DeletionPushNotificationField();
+            instance.AlertNotification?.Invoke(message);
+            instance.DeletionPushNotificationField();
         }
     }
 }

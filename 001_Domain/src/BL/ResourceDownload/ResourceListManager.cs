@@ -115,11 +115,11 @@ namespace Domain.BL.ResourceDownload
 
 		private async Task<Dictionary<string, IFile>> GetActualFileDictionary(string directoryName)
 		{
-			var rootFlder = FileSystem.Current.LocalStorage;
+			var rootFolder = FileSystem.Current.LocalStorage;
 			// A missing folder is created, so the result is an empty dictionary rather than an
 			// error.
-			var actualFolder = await rootFlder.CheckExistsAsync(directoryName) == ExistenceCheckResult.FolderExists ?
-				await rootFlder.GetFolderAsync(directoryName) : await rootFlder.CreateFolderAsync(directoryName, CreationCollisionOption.OpenIfExists);
+			var actualFolder = await rootFolder.CheckExistsAsync(directoryName) == ExistenceCheckResult.FolderExists ?
+				await rootFolder.GetFolderAsync(directoryName) : await rootFolder.CreateFolderAsync(directoryName, CreationCollisionOption.OpenIfExists);
 
 			var actualFiles = await actualFolder.GetFilesAsync();
 			// Keyed by full path so it can be matched against each record's SavePath.

@@ -25,7 +25,7 @@ namespace Domain.BL.StartUp
             using (var ts = new CancellationTokenSource())
 			{
 				//バージョンアップ情報取得
-				var resolveVesionUpdaterTask = new VersionRepository().FindVersionUpdaterAsync(ts.Token);
+				var resolveVersionUpdaterTask = new VersionRepository().FindVersionUpdaterAsync(ts.Token);
 
 				//会員状況取得
 				var memberStatus = await ResolveMemberStatusAndRemoveDataIfNonmember(ts.Token);
@@ -41,7 +41,7 @@ namespace Domain.BL.StartUp
 
 				// The three requests run in parallel; awaiting in this order just collects their
 				// results.
-				GameRegistry.VersionUpdater = await resolveVesionUpdaterTask;
+				GameRegistry.VersionUpdater = await resolveVersionUpdaterTask;
 				GameRegistry.RecoveryData = await resolveRecoveryDataTask;
                 GameRegistry.PopupList = await resolvePopupListTask;
 			}
