@@ -53,7 +53,7 @@ namespace Domain.BL.ResourceDownload
 		public async Task RemoveAllFile()
 		{
 			//	リソースリストの全部削除。
-			await ResourceLisPreferenceIO.Instance.RemoveAllAsync();
+			await ResourceListPreferenceIO.Instance.RemoveAllAsync();
 
 			//	リソースリストにあるもの全部削除する
 			var resourceLists = await ResourceListRepository.GetResourcePreferences();
@@ -90,7 +90,7 @@ namespace Domain.BL.ResourceDownload
 			// those are deleted below.
 			list.ReloadDictionary(GetReloadList(ref onlyActualFileDictionary, list));
 
-			await ResourceLisPreferenceIO.Instance.SaveAsync(list, list.SaveKeyName);
+			await ResourceListPreferenceIO.Instance.SaveAsync(list, list.SaveKeyName);
 
 			//	保存期間より古い/存在しない管理情報を削除
 			//	List内容を更新し、Listはfile保存、実体は削除する

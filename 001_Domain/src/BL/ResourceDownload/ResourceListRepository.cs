@@ -53,7 +53,7 @@ namespace Domain.BL.ResourceDownload
 
 		static async Task<ResourceList> GetResult(ResourceListSetting setting)
 		{
-			var resourceList = await ResourceLisPreferenceIO.Instance.ResolveAsync(setting.PriferenceFileName);
+			var resourceList = await ResourceListPreferenceIO.Instance.ResolveAsync(setting.PriferenceFileName);
 			// A missing preference file yields an empty list tied to its setting.
 			if (resourceList == null)
 			{

@@ -8,14 +8,14 @@ namespace Domain.BL.ResourceDownload
 	/// <summary>
 	/// Stores each resource list as a preference file under the "ResourceList" folder.
 	/// </summary>
-	class ResourceLisPreferenceIO : BasePreferenceIO
+	class ResourceListPreferenceIO : BasePreferenceIO
 	{
-		public static readonly ResourceLisPreferenceIO Instance = new ResourceLisPreferenceIO();
+		public static readonly ResourceListPreferenceIO Instance = new ResourceListPreferenceIO();
 
 		protected override string FolderName { get; } = "ResourceList";
 		protected override IFolder RootFolder { get; set; }
 
-		private ResourceLisPreferenceIO() {}
+		private ResourceListPreferenceIO() {}
 		
 		public async Task<ResourceList> ResolveAsync(string fileName)
 		{
