@@ -25,7 +25,7 @@ namespace Domain.BL.ResourceDownload
 
 		public void SetResourceListSetting(ResourceListSetting setting)
 		{
-			SaveKeyName = setting.PriferenceFileName;
+			SaveKeyName = setting.PreferenceFileName;
 			FolderName = setting.FolderName;
 		}
 

@@ -53,7 +53,7 @@ namespace Domain.BL.ResourceDownload
 
 		static async Task<ResourceList> GetResult(ResourceListSetting setting)
 		{
-			var resourceList = await ResourceListPreferenceIO.Instance.ResolveAsync(setting.PriferenceFileName);
+			var resourceList = await ResourceListPreferenceIO.Instance.ResolveAsync(setting.PreferenceFileName);
 			// A missing preference file yields an empty list tied to its setting.
 			if (resourceList == null)
 			{
@@ -102,12 +102,12 @@ namespace Domain.BL.ResourceDownload
 
 	class ResourceListSetting
 	{
-		public string PriferenceFileName { get; }
+		public string PreferenceFileName { get; }
 		public string FolderName { get; }
 
 		public ResourceListSetting(string fileName, string folderName)
 		{
-			PriferenceFileName = fileName;
+			PreferenceFileName = fileName;
 			FolderName = folderName;
 		}
 	}
