@@ -170,7 +170,7 @@ namespace Xf.Page.NonmemberTop
             var result = await new MaintenanceRepository().FindStatusAsync();
             if (result.IsMaintenance)
             {
-                await UserDialog.AlertAsync<MaintenanseMessage>();
+                await UserDialog.AlertAsync<MaintenanceMessage>();
                 return true;
             }
             return false;

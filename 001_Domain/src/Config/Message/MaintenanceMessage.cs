@@ -1,6 +1,6 @@
 namespace Domain.Config.Message
 {
-    public class MaintenanseMessage : IAlertMessage
+    public class MaintenanceMessage : IAlertMessage
     {
         public string Accept { get { return "OK"; } }
 
