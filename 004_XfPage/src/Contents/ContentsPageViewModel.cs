@@ -78,7 +78,7 @@ namespace Xf.Page.Contents
                 return;
             }
 
-            if (response is SupportOpenResponce)
+            if (response is SupportOpenResponse)
             {
                 if (OnSupportMenu != null)
                     OnSupportMenu(this, EventArgs.Empty);

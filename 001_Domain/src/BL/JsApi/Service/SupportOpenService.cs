@@ -12,7 +12,7 @@ namespace Domain.BL.JsApi.Service
         {
             return await Task.Factory.StartNew(() =>
             {
-                var res = new SupportOpenResponce()
+                var res = new SupportOpenResponse()
                 {
                     Status =JsApiStatusCode.Success
 

@@ -5,9 +5,9 @@ namespace Domain.BL.Support
     /// <summary>
     /// Response model for the support-open JS API.
     /// </summary>
-    public class SupportOpenResponce : JsApiResponse
+    public class SupportOpenResponse : JsApiResponse
     {
-        public SupportOpenResponce()
+        public SupportOpenResponse()
         {
 
         }
