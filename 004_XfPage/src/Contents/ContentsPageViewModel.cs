@@ -71,7 +71,7 @@ namespace Xf.Page.Contents
                 return;
             }
 
-            if (response is CacheClearResponce)
+            if (response is CacheClearResponse)
             {
                 if (OnClearCache != null)
                     OnClearCache(this, EventArgs.Empty);

@@ -11,7 +11,7 @@ namespace Domain.BL.JsApi.Service
             // Clears nothing itself; only the response type tells the caller to clear.
             return await Task.Factory.StartNew(() =>
             {
-                return new CacheClearResponce(){ Status= JsApiStatusCode.Success};
+                return new CacheClearResponse(){ Status= JsApiStatusCode.Success};
             });
         }
     }

@@ -5,12 +5,12 @@ namespace Domain.BL.Cache
     /// <summary>
     /// キャッシュクリア時レスポンスクラス
     /// </summary>
-    public class CacheClearResponce : JsApiResponse
+    public class CacheClearResponse : JsApiResponse
     {
         /// <summary>
         /// Adds no fields, so it carries only what JsApiResponse defines.
         /// </summary>
-        public CacheClearResponce() { }
+        public CacheClearResponse() { }
     }
 
 }
