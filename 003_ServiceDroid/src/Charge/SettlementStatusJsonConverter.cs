@@ -21,7 +21,7 @@ namespace Service.Droid.Charge
             var chargeRequestStatus = (ChargeRequestStatus) value;
             // Written as the integer of the converted settlement status, not the enum name or the
             // request status value.
-            writer.WriteValue((int) chargeRequestStatus.ConvertToSettleMentStatus());
+            writer.WriteValue((int) chargeRequestStatus.ConvertToSettlementStatus());
         }
 
         /// <summary>

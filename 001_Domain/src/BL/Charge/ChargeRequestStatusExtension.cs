@@ -5,16 +5,16 @@ namespace Domain.BL.Charge
         /// <summary>
         /// OK maps to Complete, Canceled to Canceled, and every other status to Error.
         /// </summary>
-        public static SettleMentStatus ConvertToSettleMentStatus(this ChargeRequestStatus status)
+        public static SettlementStatus ConvertToSettlementStatus(this ChargeRequestStatus status)
         {
             switch (status)
             {
                 case ChargeRequestStatus.OK:
-                    return SettleMentStatus.Complete;
+                    return SettlementStatus.Complete;
                 case ChargeRequestStatus.Canceled:
-                    return SettleMentStatus.Canceled;
+                    return SettlementStatus.Canceled;
                 default:
-                    return SettleMentStatus.Error;
+                    return SettlementStatus.Error;
             }
         }
 

@@ -1,6 +1,6 @@
 namespace Domain.BL.Charge
 {
-    public enum SettleMentStatus
+    public enum SettlementStatus
     {
         /// <summary>
         /// 正常に決済が完了
