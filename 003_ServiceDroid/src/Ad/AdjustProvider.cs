@@ -45,7 +45,7 @@ namespace Service.Droid.Ad
 			if (id == string.Empty)
 				return;
 
-			var e = AdjustResoloverExtension.CreateEvent<AdjustEventProvider>(this, id);
+			var e = AdjustResolverExtension.CreateEvent<AdjustEventProvider>(this, id);
 			Adjust.TrackEvent(e);
 		}
 
@@ -61,7 +61,7 @@ namespace Service.Droid.Ad
 				return;
 			}
 
-			var e = AdjustResoloverExtension.CreateEvent<AdjustEventProvider>(this, info.TokenId);
+			var e = AdjustResolverExtension.CreateEvent<AdjustEventProvider>(this, info.TokenId);
 			// The value passed as the currency code for the revenue is CountryCode.
 			e.SetRevenue(info.Price, info.CountryCode);
 

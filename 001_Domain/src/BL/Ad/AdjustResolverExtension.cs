@@ -5,13 +5,13 @@ namespace Domain.BL.Ad
     /// <summary>
     /// Adjust用拡張メソッドです。
     /// </summary>
-    public static class AdjustResoloverExtension
+    public static class AdjustResolverExtension
     {
         /// <summary>
         /// ProductIdに対応する決済情報を設定から取得する
         /// </summary>
         /// <param name="productId">ProductId</param>
-        public static AdProductInfo GetAdProductInfoFromProductId(this IAdjustProvider resolover, string productId)
+        public static AdProductInfo GetAdProductInfoFromProductId(this IAdjustProvider provider, string productId)
         {
             // Unknown product ids get an empty token with price 0 in JPY, and the caller then
             // replaces the token with the purchase token.
