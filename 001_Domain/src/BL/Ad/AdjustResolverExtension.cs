@@ -34,7 +34,7 @@ namespace Domain.BL.Ad
 
             // 共通で送信する情報はここでまとめて定義する
             adEvent.AddCallBack(Resolver.AdjustTokenConfig.ParameterVidKey, Resolver.Device.VIDforAdjust);
-            adEvent.AddCallBack(Resolver.AdjustTokenConfig.ParameterContentsIdKey, "132");
+            adEvent.AddCallBack(Resolver.AdjustTokenConfig.ParameterContentsIdKey, AppSettings.ContentsId);
             adEvent.AddCallBack(Resolver.AdjustTokenConfig.ParameterSnsIdKey, GameRegistry.Player.SnsId);
             adEvent.AddCallBack(Resolver.AdjustTokenConfig.ParameterTokenKey, tokenId);
             adEvent.AddCallBack(Resolver.AdjustTokenConfig.ParameterPlatformIdKey, Resolver.AppConfig.PlatFormIdJa);
