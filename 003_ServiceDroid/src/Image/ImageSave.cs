@@ -23,7 +23,7 @@ namespace Service.Droid.Image
         /// Writes the bytes as a timestamped JPEG under Pictures/images, then raises the finish
         /// event with the outcome.
         /// </summary>
-        public void SaveImageToStrage(byte[] image)
+        public void SaveImageToStorage(byte[] image)
         {
             bool result = false;
 

@@ -2,6 +2,6 @@ namespace Domain.BL.Image
 {
     public interface IImageSave
     {
-        void SaveImageToStrage(byte[] image);
+        void SaveImageToStorage(byte[] image);
     }
 }

@@ -22,7 +22,7 @@ namespace Domain.BL.JsApi.Service
 
             var image = await hc.GetByteArrayAsync(urlJson.ToString());
 
-            Resolver.ImageSave.SaveImageToStrage(image);
+            Resolver.ImageSave.SaveImageToStorage(image);
 
             return JsApiResponse.CreateSuccess();
         }

@@ -23,7 +23,7 @@ namespace Domain.BL.LinkApi.Service
         {
             using var client = new HttpClient();
             var image = client.GetByteArrayAsync(url).Result;
-            Resolver.ImageSave.SaveImageToStrage(image);
+            Resolver.ImageSave.SaveImageToStorage(image);
         }
     }
 }
