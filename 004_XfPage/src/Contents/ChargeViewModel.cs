@@ -105,7 +105,7 @@ namespace Xf.Page.Contents
                 var reflection = await e.ChargeReflector.ReflectAsync();
                 if (reflection.IsSuccessful)
                 {
-                    await AdMeasurement.OnPurchaced(e.ChargeReflector.ProductId);
+                    await AdMeasurement.OnPurchased(e.ChargeReflector.ProductId);
                 }
                 // OnLoadUrl is called without a null check, so a subscriber must be attached
                 // before any response arrives.

@@ -84,7 +84,7 @@ namespace Domain.BL.Ad
         /// 購入時に実行してください
         /// </summary>
         /// <param name="productId">Product identifier.</param>
-        public static async Task OnPurchaced(string productId)
+        public static async Task OnPurchased(string productId)
         {
             // The first purchase event fires only when the saved flag is false; after it, the flag
             // is true for good.
