@@ -10,7 +10,7 @@ namespace Domain.Config
     /// </summary>
     public abstract class AppConfigBase<T> : IAppConfig where T : class, IAppConfig, new()
     {
-        public abstract string OsPlatFormIdentifer { get; }
+        public abstract string OsPlatFormIdentifier { get; }
 
         /// <summary>
         /// WebApiリクエストのリクエストパス

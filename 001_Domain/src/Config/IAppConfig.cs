@@ -50,7 +50,7 @@ namespace Domain.Config
         /// <summary>
         /// デバイスの機種OS Android or iOS　それっぽい文字列入れて判定できるように 
         /// </summary>
-        string OsPlatFormIdentifer { get; }
+        string OsPlatFormIdentifier { get; }
 
         /// <summary>
         /// プラットフォーム リクエストパス

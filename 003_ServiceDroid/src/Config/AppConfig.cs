@@ -14,7 +14,7 @@ namespace Service.Droid.Config
             InitializeEnvironment(Environment.Production);
         }
 
-        public override string OsPlatFormIdentifer => "Android";
+        public override string OsPlatFormIdentifier => "Android";
 
         public override string TorritiaWebRequestPath => "app";
 

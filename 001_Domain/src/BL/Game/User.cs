@@ -39,7 +39,7 @@ namespace Domain.BL.Game
             // an empty value elsewhere, which drops that entry.
             var headers = new System.Collections.Generic.Dictionary<string, string>
             {
-                {appConfig.OsPlatFormIdentifer, Xamarin.Forms.Device.OnPlatform(Resolver.AppliInfo.Version.ToString(), Resolver.AppliInfo.Version.Major.ToString(), string.Empty)},
+                {appConfig.OsPlatFormIdentifier, Xamarin.Forms.Device.OnPlatform(Resolver.AppliInfo.Version.ToString(), Resolver.AppliInfo.Version.Major.ToString(), string.Empty)},
                 {"DeviceName", Resolver.Device.Name},
                 {"DeviceType", Xamarin.Forms.Device.Idiom == TargetIdiom.Tablet ? "Tablet" : "Mobile"},
                 {"TelService", Resolver.Device.TelephoneService},
