@@ -66,7 +66,7 @@ namespace Domain
 
         IAppTerminal AppTerminal { get; }
 
-        IUserDialogExtention UserDialogExtention { get; }
+        IUserDialogExtension UserDialogExtension { get; }
 
         ILayoutSetting LayoutSetting { get; }
     }

@@ -119,7 +119,7 @@ namespace Domain
     { return resolver.CreateAdjustEventProvider(tokenId); }
     public static IVLinkService VLinkService { get { return resolver.VLinkService; } }
     public static IAppTerminal AppTerminal { get { return resolver.AppTerminal; } }
-    public static IUserDialogExtention UserDialogExtention { get { return resolver.UserDialogExtention; } }
+    public static IUserDialogExtension UserDialogExtension { get { return resolver.UserDialogExtension; } }
     public static ILayoutSetting LayoutSetting { get { return resolver.LayoutSetting; } }
   }
 }

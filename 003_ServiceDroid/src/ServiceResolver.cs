@@ -90,7 +90,7 @@ namespace Service.Droid
 
         public IAppTerminal AppTerminal { get; } = new AppTerminal();
 
-        public IUserDialogExtention UserDialogExtention { get; } = new UserDialogExtention();
+        public IUserDialogExtension UserDialogExtension { get; } = new UserDialogExtention();
 
         public ILayoutSetting LayoutSetting { get; } = new LayoutSetting();
     }

@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace Service.Droid.UserDialogs
 {
-    public class UserDialogExtention : IUserDialogExtention
+    public class UserDialogExtention : IUserDialogExtension
     {
         public void UserDialogClosed()
         {

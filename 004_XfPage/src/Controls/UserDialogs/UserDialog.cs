@@ -7,7 +7,7 @@ namespace Xf.Controls.UserDialogs
 {
     /// <summary>
     /// The app's dialogs over Acr.UserDialogs; each dialog's close is reported to
-    /// Resolver.UserDialogExtention.
+    /// Resolver.UserDialogExtension.
     /// </summary>
     public static class UserDialog
     {
@@ -34,7 +34,7 @@ namespace Xf.Controls.UserDialogs
         public static async Task<bool> ConfirmAsync(IConfirmMessage message)
         {
             var result = await Dialogs.Instance.ConfirmAsync(message.Message, message.Title, message.Accept, message.Cancel);
-            Resolver.UserDialogExtention.UserDialogClosed();
+            Resolver.UserDialogExtension.UserDialogClosed();
             return result;
         }
 
@@ -56,7 +56,7 @@ namespace Xf.Controls.UserDialogs
         static async Task AlertAsync(string message, string title, string accept)
         {
             await Dialogs.Instance.AlertAsync(message, title, accept);
-            Resolver.UserDialogExtention.UserDialogClosed();
+            Resolver.UserDialogExtension.UserDialogClosed();
         }
     }
 }

@@ -1,6 +1,6 @@
 namespace Domain.BL.UserDialogs
 {
-    public interface IUserDialogExtention
+    public interface IUserDialogExtension
     {
         void UserDialogClosed();
     }
