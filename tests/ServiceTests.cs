@@ -103,7 +103,7 @@ namespace Tests
             Assert.Equal(new Uri(Resolver.AppConfig.ContentsUrl, "charge/complete?u_charge_info_id=c1"), reflection.CallbackUrl);
 
             var failed = new ChargeReflector(new ChargeRequestResponse(request, ChargeRequestStatus.Error, 6));
-            Assert.True(failed.ShoudConfirmStoreCacheOnError);
+            Assert.True(failed.ShouldConfirmStoreCacheOnError);
             var failure = await failed.ReflectAsync();
             Assert.False(failure.IsSuccessful);
             Assert.Equal(Resolver.ChargeConfig.CancelOrErrorUrl, failure.CallbackUrl);

@@ -23,7 +23,7 @@ namespace Service.Droid.Charge
 
         public string ProductId => this.response.Purchase?.ProductId;
 
-        public bool ShoudConfirmStoreCacheOnError => this.response.Status.ShouldRemoveStoreCache();
+        public bool ShouldConfirmStoreCacheOnError => this.response.Status.ShouldRemoveStoreCache();
 
         public bool IsSuccessful => this.response.Status == ChargeRequestStatus.OK;
 

@@ -127,7 +127,7 @@ namespace Xf.Page.Contents
         /// </summary>
         async Task<bool> NavigateStoreChacheGuidePageIfNeeds(IChargeReflector reflector)
         {
-            if (!reflector.ShoudConfirmStoreCacheOnError)
+            if (!reflector.ShouldConfirmStoreCacheOnError)
             {
                 return false;
             }

@@ -11,7 +11,7 @@ namespace Domain.BL.Charge
 
         string ProductId { get; }
 
-        bool ShoudConfirmStoreCacheOnError { get; }
+        bool ShouldConfirmStoreCacheOnError { get; }
 
         /// <summary>
         /// 成功ならtrue、失敗ならfalse
