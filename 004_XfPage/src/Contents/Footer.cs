@@ -78,7 +78,7 @@ namespace Xf.Page.Contents
             // and before SetEventAction wires taps.
             SetFooterLayout();
             var initSettings = new FooterButtonSettings();
-            initSettings.Infomation = new DefaultFooterButton().DefaultInfomation;
+            initSettings.Information = new DefaultFooterButton().DefaultInfomation;
             SetFooterData(initSettings);
             SetDefaultButtonImage();
             SetButtonLayout();

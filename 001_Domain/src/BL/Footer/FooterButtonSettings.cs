@@ -13,7 +13,7 @@ namespace Domain.BL.Footer
     public class FooterButtonSettings : IEnumerable<FooterButtonSetting>
     {
         [JsonProperty("footer")]
-        public List<FooterButtonSetting> Infomation { get; set; }
+        public List<FooterButtonSetting> Information { get; set; }
 
         [JsonProperty("visible_flag")]
         [JsonConverter(typeof(FlagJsonConverter))]
@@ -29,7 +29,7 @@ namespace Domain.BL.Footer
             try
             {
                 // Single throws when no stored button, or more than one, has that Order.
-                var instance = Infomation.Where(x => x.Order == comparison.Order).Single();
+                var instance = Information.Where(x => x.Order == comparison.Order).Single();
                 result = instance.Enabled.Equals(comparison.Enabled);
                 // Each check returns true on a mismatch, marking a change.
                 if (result == false) return true;
@@ -72,12 +72,12 @@ namespace Domain.BL.Footer
 
         public IEnumerator<FooterButtonSetting> GetEnumerator()
         {
-            return Infomation.GetEnumerator();
+            return Information.GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return Infomation.GetEnumerator();
+            return Information.GetEnumerator();
         }
     }
 }
