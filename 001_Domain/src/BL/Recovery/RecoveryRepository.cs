@@ -16,12 +16,12 @@ namespace Domain.BL.Recovery
 			if (GameRegistry.Player.IsMember)
 				return new RecoveryData { Exists = false };
 
-			var parameter = TorritiaHttpConditionFactory.Create("recovery_confirm_request");
-			parameter.Parameters.Add("phone_identifier_key", Resolver.VLinkService.GetVIDForIdentifierKey())
+			var condition = TorritiaHttpConditionFactory.Create("recovery_confirm_request");
+			condition.Parameters.Add("phone_identifier_key", Resolver.VLinkService.GetVIDForIdentifierKey())
 				.Add("vlink_key", Resolver.VLinkService.GetVIDForVlinkKey());
 			// The request is retried up to 5 times before failing.
-			parameter.Retry = new Core.Net.RetrySetting(MaxRetryCount);
-			var getter = Resolver.CreateTorritiaHttpClientResultGetter(new TorritiaHttpClient(parameter).Post().SetAppliId(), ct);
+			condition.Retry = new Core.Net.RetrySetting(MaxRetryCount);
+			var getter = Resolver.CreateTorritiaHttpClientResultGetter(new TorritiaHttpClient(condition).Post().SetAppliId(), ct);
 
 			// Deserializes the body and checks the API status, which may throw on an error status.
 			return TorritiaApiSerializer.DeserializeAndEnsureStatus<RecoveryData>(await getter.GetFromSendDataAsync());
