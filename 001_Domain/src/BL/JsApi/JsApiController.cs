@@ -104,13 +104,13 @@ namespace Domain.BL.JsApi
             // Slashes are removed from the segment, e.g. host "Bgm" and segment "Play/" give
             // "BgmPlay".
             var name = $"{control}{action}".Replace("/", "");  // /はAndroidに入ってこれない
-            string paramName = null;
-            query.TryGetValue("params", out paramName);
+            string parameter = null;
+            query.TryGetValue("params", out parameter);
 
             string callback = null;
             query.TryGetValue("callback", out callback);
 
-            return new Tuple<string,string,string>(name, paramName, callback);
+            return new Tuple<string,string,string>(name, parameter, callback);
         }
 
         /// <summary>
@@ -122,10 +122,10 @@ namespace Domain.BL.JsApi
             // A missing "control", "action" or "params" key makes the indexer return null and this
             // throws.
             var name = jsonObject["control"].ToString() + jsonObject["action"].ToString();
-            var paramName = jsonObject["params"].ToString();
+            var parameter = jsonObject["params"].ToString();
             var callback = string.Empty;
 
-            return new Tuple<string, string, string>(name, paramName, callback);
+            return new Tuple<string, string, string>(name, parameter, callback);
         }
 
         /// <summary>
