@@ -37,8 +37,8 @@ namespace Domain.BL.Preference
 
         protected async Task<T> ResolveOrNewIfNotExist<T>(string fileName) where T : new()
         {
-            var existFile = await ResolveAsync<T>(fileName);
-            if (existFile != null) return existFile;
+            var existing = await ResolveAsync<T>(fileName);
+            if (existing != null) return existing;
 
             return new T();
         }

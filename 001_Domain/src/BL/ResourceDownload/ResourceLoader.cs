@@ -10,12 +10,12 @@ namespace Domain.BL.ResourceDownload
 		public string FileName { get; }
 		public IDownloadSetting Setting { get; }
 
-		public ResourceLoader(string fileName, string resourceType, string AppFileNameExtension)
+		public ResourceLoader(string fileName, string resourceType, string fileNameExtension)
 		{
 			FileName = fileName;
 			// Version is always 0, so version checks never force a fresh download for these
 			// resources.
-			Setting = new DownloadSetting($"{ Resolver.AppConfig.ResourceDownloadUrl}{resourceType}/{fileName}.{AppFileNameExtension}", 0);
+			Setting = new DownloadSetting($"{ Resolver.AppConfig.ResourceDownloadUrl}{resourceType}/{fileName}.{fileNameExtension}", 0);
 		}
 
 		public async Task<DownloadResultStatus> GetDownloadResultStatus()

@@ -20,8 +20,8 @@ namespace Domain.BL.ServiceCheck
         {
             if(!this.LatestDate.HasValue) return true;
             // Example: last check 12 minutes ago gives 12 >= 10, so a new check is due.
-            var t = (DateTime.Now - this.LatestDate)?.TotalMinutes;
-            return t >= SERVICE_CHECK_INTERVAL;
+            var elapsedMinutes = (DateTime.Now - this.LatestDate)?.TotalMinutes;
+            return elapsedMinutes >= SERVICE_CHECK_INTERVAL;
         }
     }
 }
