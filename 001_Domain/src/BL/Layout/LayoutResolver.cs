@@ -59,8 +59,8 @@ namespace Domain.BL.Layout
         {
             FooterHeight = (int)(FooterImageHeight * (Resolver.Device.ScreenWidth / FooterImageWidth));
             FooterContentHeight = (int)(FooterImageContentHeight * (Resolver.Device.ScreenWidth / FooterImageWidth));
-            DeviceAspect = (double)Resolver.Device.ScreenHeight / (double)Resolver.Device.ScreenWidth;
-            ContentsAspect = (double)Resolver.AppConfig.ContentsViewBaseHeightPixel / (double)Resolver.AppConfig.ContentsViewBaseWidthPixel;
+            DeviceAspect = (double)Resolver.Device.ScreenHeight / Resolver.Device.ScreenWidth;
+            ContentsAspect = (double)Resolver.AppConfig.ContentsViewBaseHeightPixel / Resolver.AppConfig.ContentsViewBaseWidthPixel;
 
             // On squat screens the footer shrinks by DeviceAspect / 1.5, and the web view keeps
             // the contents aspect, so it is narrower than the screen and centred.

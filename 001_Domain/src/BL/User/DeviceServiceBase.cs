@@ -30,7 +30,7 @@ namespace Domain.BL.User
     /// <summary>
     /// Example: 1080 px screen with a base width of 360 px gives an initial scale of 300.
     /// </summary>
-    public virtual double InitialScale { get { return (double)ScreenWidth / (double)Resolver.AppConfig.ContentsViewBaseWidthPixel * 100.0 ; } }
+    public virtual double InitialScale { get { return (double)ScreenWidth / Resolver.AppConfig.ContentsViewBaseWidthPixel * 100.0 ; } }
 
     /// <summary>
     /// Maps the SIM operator code to a carrier name; unmapped codes are returned unchanged and a
