@@ -73,8 +73,7 @@ namespace Domain.BL.LinkApi
                 queryList.Add(JsonConvert.SerializeObject(response.Contents));
             }
             var query = queryList.JoinString(", ");
-            var script = $"if (typeof NativeApi.call == 'function' && typeof NativeApi.success != 'function') {{ NativeApi.call({query}); }}";
-            return script;
+            return $"if (typeof NativeApi.call == 'function' && typeof NativeApi.success != 'function') {{ NativeApi.call({query}); }}";
         }
 
         string BuildFinallyScript()

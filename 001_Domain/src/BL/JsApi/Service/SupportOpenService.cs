@@ -12,12 +12,11 @@ namespace Domain.BL.JsApi.Service
         {
             return await Task.Factory.StartNew(() =>
             {
-                var res = new SupportOpenResponse()
+                return new SupportOpenResponse()
                 {
                     Status =JsApiStatusCode.Success
 
                 };
-                return res;
             });
         }
     }
