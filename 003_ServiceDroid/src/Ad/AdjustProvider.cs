@@ -21,9 +21,9 @@ namespace Service.Droid.Ad
 			AddCallbackParameter(key, value);
 		}
 
-		public void SetPrice(double price, string currecyCode)
+		public void SetPrice(double price, string currencyCode)
 		{
-			SetRevenue(price, currecyCode);
+			SetRevenue(price, currencyCode);
 		}
 	}
 
