@@ -16,7 +16,7 @@ namespace Service.Droid.Charge
             [BillingResult.ItemAlreadyOwned] = ChargeRequestStatus.ItemAlreadyOwned,
         };
 
-        public static ChargeRequestStatus ConverRequest(int responseCode)
+        public static ChargeRequestStatus ConvertRequest(int responseCode)
         {
             ChargeRequestStatus status;
             // Any billing code outside the three mapped results, including unknown ones, becomes
