@@ -41,8 +41,8 @@ namespace Service.Droid.Charge
                     // No valid purchase is reported as ItemNotOwned, and the server is not
                     // contacted.
                     var response404 = new ChargeRequestResponse(request, ChargeRequestStatus.ItemNotOwned, 100);
-                    var refllector404 = new ChargeReflector(response404);
-                    this.OnReceiveResponse.Invoke(this, new ChargeReceiveResponseEventArgs(refllector404));
+                    var reflector404 = new ChargeReflector(response404);
+                    this.OnReceiveResponse.Invoke(this, new ChargeReceiveResponseEventArgs(reflector404));
                     return;
                 }
 
