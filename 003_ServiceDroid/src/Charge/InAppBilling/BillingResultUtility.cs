@@ -58,9 +58,9 @@ namespace Service.Droid.Charge.InAppBilling
 
     internal static class InAppBillingExtension
     {
-        public static bool IsSuccess(this Bundle bunble)
+        public static bool IsSuccess(this Bundle bundle)
         {
-            var obj = bunble.Get("RESPONSE_CODE");
+            var obj = bundle.Get("RESPONSE_CODE");
             return GetResult(obj) == BillingResult.OK;
         }
 
@@ -71,9 +71,9 @@ namespace Service.Droid.Charge.InAppBilling
             return GetResult(obj) == BillingResult.OK;
         }
 
-        public static BillingResult GetResultFromBundle(this Bundle bunble)
+        public static BillingResult GetResultFromBundle(this Bundle bundle)
         {
-            var obj = bunble.Get("RESPONSE_CODE");
+            var obj = bundle.Get("RESPONSE_CODE");
             return GetResult(obj);
         }
 
