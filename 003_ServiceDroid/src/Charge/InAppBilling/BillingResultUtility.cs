@@ -51,8 +51,7 @@ namespace Service.Droid.Charge.InAppBilling
 
         public static bool IsSuccess(int code)
         {
-            var result = Create(code);
-            return result.IsSuccess();
+            return Create(code).IsSuccess();
         }
     }
 
@@ -96,9 +95,7 @@ namespace Service.Droid.Charge.InAppBilling
             var number = response as Number;
             if (number != null)
             {
-                var codeValue = number.IntValue();
-                var code = BillingResultUtility.Create(codeValue);
-                return code;
+                return BillingResultUtility.Create(number.IntValue());
             }
 
             return BillingResult.Error;
