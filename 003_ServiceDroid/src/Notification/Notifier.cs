@@ -73,9 +73,8 @@ namespace Service.Droid.Notification
 			// Posting with the same id replaces an earlier notification.
 			notificationMgr.Notify(id, builder.Build());
 
-			var field = Resolver.NotificationField;
 			// In-app listeners also receive the message after the system notification is posted.
-			field?.OnAlertNotification(message);
+			Resolver.NotificationField?.OnAlertNotification(message);
 		}
 
 		static PendingIntent CreatePendingIntent()
