@@ -112,7 +112,7 @@ namespace Service.Droid.Charge.InAppBilling
         public async Task<IList<Product>> GetProduct(IList<string> productIds)
         {
             var list = await this.QueryInventoryAsync(productIds, "inapp");
-            return list.Cast<Product>().ToList();
+            return list.ToList();
         }
 
         /// <summary>
