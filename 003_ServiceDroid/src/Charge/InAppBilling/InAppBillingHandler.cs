@@ -56,7 +56,7 @@ namespace Service.Droid.Charge.InAppBilling
             var buyIntent = buyIntentBundle.GetParcelable("BUY_INTENT") as PendingIntent;
             if (buyIntent == null)
             {
-                this.OnRequested(this, new ChargeRequestEventArgs(request, ChargeRequestStatus.ItemNotOwned, 6));
+                this.OnRequested(this, new ChargeRequestEventArgs(request, ChargeRequestStatus.ItemNotOwned, (int)BillingResult.Error));
                 return;
             }
 
