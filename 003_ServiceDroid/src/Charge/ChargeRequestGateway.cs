@@ -65,7 +65,7 @@ namespace Service.Droid.Charge
             // Subscribe just before the store screen starts; the handler removes itself once a
             // matching result arrives.
             App.Instance.OnActivityResult += this.OnPurchased;
-            this.activity.StartIntentSenderForResult(buyIntent.IntentSender, 1001, new Intent(), 0, 0, 0);
+            this.activity.StartIntentSenderForResult(buyIntent.IntentSender, (int)ActivityRequestCode.ChargeRequest, new Intent(), 0, 0, 0);
             return this.tcs.Task;
         }
 

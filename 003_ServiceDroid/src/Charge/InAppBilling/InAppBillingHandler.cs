@@ -11,6 +11,7 @@ namespace Service.Droid.Charge.InAppBilling
     using Newtonsoft.Json;
     using Domain.BL.Charge;
     using Com.Android.Vending.Billing;
+    using Service.Droid.Config;
     /// <summary>
     /// 課金制御クラス
     /// </summary>
@@ -61,7 +62,7 @@ namespace Service.Droid.Charge.InAppBilling
             }
 
             // 1001 is the request code that the activity's result handling has to match.
-            this.activity.StartIntentSenderForResult(buyIntent.IntentSender, 1001, new Intent(), 0, 0, 0);
+            this.activity.StartIntentSenderForResult(buyIntent.IntentSender, (int)ActivityRequestCode.ChargeRequest, new Intent(), 0, 0, 0);
         }
 
         /// <summary>
