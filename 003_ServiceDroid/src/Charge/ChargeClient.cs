@@ -102,7 +102,7 @@ namespace Service.Droid.Charge
         {
             if (this.connection.Connected)
             {
-                this.connection.Disconnected();
+                this.connection.Disconnect();
             }
         }
     }

@@ -94,7 +94,7 @@ namespace Service.Droid.Charge.InAppBilling
             this.OnDisconnected?.Invoke(this, EventArgs.Empty);
         }
 
-        public void Disconnected()
+        public void Disconnect()
         {
             this.activity.UnbindService(this);
         }
