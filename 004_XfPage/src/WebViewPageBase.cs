@@ -118,7 +118,7 @@ namespace Xf.Page
             await UserDialog.AlertAsync<CacheClearCompleteMessage>();
         }
 
-        protected virtual void OnTapBack(object s, bool isSportClose)
+        protected virtual void OnTapBack(object s, bool isSupportClose)
         {
         }
     }

@@ -372,9 +372,9 @@ namespace Xf.Page.Contents
 		/// <summary>
 		/// Back is ignored when the tap only closed the support menu.
 		/// </summary>
-		protected override void OnTapBack(object s, bool isSportClose)
+		protected override void OnTapBack(object s, bool isSupportClose)
         {
-			if (isSportClose)
+			if (isSupportClose)
 			{
 				return;
 			}
