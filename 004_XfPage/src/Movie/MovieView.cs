@@ -51,7 +51,7 @@ namespace Xf.Page.Movie
             view = new VideoView
             {
                 FileSource = type.GetName(),
-                IsContorollerHidden = isHidden,
+                IsControllerHidden = isHidden,
                 IsPlayFromWebView = isFromWebView
             };
        

@@ -15,7 +15,7 @@ namespace Xf.Controls.Media
 
         public string FileSource { get; set; }
 
-        public bool IsContorollerHidden { get; set; }
+        public bool IsControllerHidden { get; set; }
 
         public bool IsPlayFromWebView { get; set; }
 

@@ -154,7 +154,7 @@ namespace Xf.Droid.Controls.Media
             }
 
             // The controller is attached only when the element does not hide it.
-            if (!Element.IsContorollerHidden)
+            if (!Element.IsControllerHidden)
             {
                 this.AttachMediaController(provider);
             }
