@@ -88,13 +88,13 @@ namespace Xf
 					};
 					layout.Children.Add (transfer);
 
-					var resotre = new Xf.Controls.ImageButton ("btn_top_restore_data.png"){ 
+					var restore = new Xf.Controls.ImageButton ("btn_top_restore_data.png"){ 
 						HeightRequest = restoreHeight, WidthRequest = restoreWidth
 					};
-					resotre.Tap += (s,e)=>{
+					restore.Tap += (s,e)=>{
 						TapRestore?.Invoke(this, new EventArgs());
 					};
-					layout.Children.Add (resotre);
+					layout.Children.Add (restore);
 
 				} else {
 					var transfer = new Xf.Controls.ImageButton ("btn_top_transfer.png"){ 
