@@ -60,14 +60,14 @@ namespace Xf
 					TapPlay?.Invoke(this, new EventArgs());
 				};
 
-				var Layout = new StackLayout ();
-				Layout.Children.Add (play);
-				Layout.Children.Add (CreateDataActionArea (needRestore));
-				Layout.Orientation = StackOrientation.Vertical;
-				Layout.HorizontalOptions = LayoutOptions.Center;
-				Layout.Spacing = 10d;
+				var layout = new StackLayout ();
+				layout.Children.Add (play);
+				layout.Children.Add (CreateDataActionArea (needRestore));
+				layout.Orientation = StackOrientation.Vertical;
+				layout.HorizontalOptions = LayoutOptions.Center;
+				layout.Spacing = 10d;
 
-				Content = Layout;
+				Content = layout;
 			}
 
 			Xamarin.Forms.View CreateDataActionArea(bool needRestore){
