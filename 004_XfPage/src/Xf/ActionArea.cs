@@ -108,7 +108,7 @@ namespace Xf
 				return layout;
 			}
 
-			void ho (object s, EventArgs e)
+			void OnTapPlay (object s, EventArgs e)
 			{
 				TapPlay?.Invoke (this, new EventArgs ());
 			}
