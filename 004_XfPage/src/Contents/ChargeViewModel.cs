@@ -95,7 +95,7 @@ namespace Xf.Page.Contents
                 return;
             }
 
-            if (await NavigateStoreChacheGuidePageIfNeeds(e.ChargeReflector))
+            if (await NavigateStoreCacheGuidePageIfNeeds(e.ChargeReflector))
             {
                 return;
             }
@@ -125,7 +125,7 @@ namespace Xf.Page.Contents
         /// Returns true only when the user accepts the guide page, which is then loaded in place of
         /// the callback. Declining falls through to the normal reflect path.
         /// </summary>
-        async Task<bool> NavigateStoreChacheGuidePageIfNeeds(IChargeReflector reflector)
+        async Task<bool> NavigateStoreCacheGuidePageIfNeeds(IChargeReflector reflector)
         {
             if (!reflector.ShouldConfirmStoreCacheOnError)
             {
