@@ -247,7 +247,7 @@ namespace Xf.Page.Contents
 
         private PopupView BuildPopup()
         {
-            var popup = new PopupView()
+            return new PopupView()
             {
                 webView = {
                     ShouldOverrideUrlLoadingAction = ShouldOverrideUrlLoadingAction,
@@ -257,8 +257,6 @@ namespace Xf.Page.Contents
                     }
                 },
             };
-
-            return popup;
         }
 
         private void SetPopUpLayout()
