@@ -90,7 +90,7 @@ namespace Service.Droid
 
         public IAppTerminal AppTerminal { get; } = new AppTerminal();
 
-        public IUserDialogExtension UserDialogExtension { get; } = new UserDialogExtention();
+        public IUserDialogExtension UserDialogExtension { get; } = new UserDialogExtension();
 
         public ILayoutSetting LayoutSetting { get; } = new LayoutSetting();
     }

@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace Service.Droid.UserDialogs
 {
-    public class UserDialogExtention : IUserDialogExtension
+    public class UserDialogExtension : IUserDialogExtension
     {
         public void UserDialogClosed()
         {
