@@ -35,8 +35,8 @@ namespace Xf.Page
                 TapBack = async () => OnTapBack(Footer, SupportMenu != null && await SupportMenu.Hide()),
                 TapReload = () => WebView.Reload(),
                 TapSupport = () => SupportMenu.SwitchVisible(),
-                TapUrlLink = (s) => LoadUrl(((FooterButton)s).ButtonInfomation.FooterButtonAction.Url),
-                TapCallbackJS = (s) => WebView.InjectJs(((FooterButton)s).ButtonInfomation.FooterButtonAction.CallbackScript),
+                TapUrlLink = (s) => LoadUrl(((FooterButton)s).ButtonInformation.FooterButtonAction.Url),
+                TapCallbackJS = (s) => WebView.InjectJs(((FooterButton)s).ButtonInformation.FooterButtonAction.CallbackScript),
             };
 
             mainLayout.Children.Add(WebView,

@@ -78,7 +78,7 @@ namespace Xf.Page.Contents
             // and before SetEventAction wires taps.
             SetFooterLayout();
             var initSettings = new FooterButtonSettings();
-            initSettings.Information = new DefaultFooterButton().DefaultInfomation;
+            initSettings.Information = new DefaultFooterButton().DefaultInformation;
             SetFooterData(initSettings);
             SetDefaultButtonImage();
             SetButtonLayout();
@@ -132,7 +132,7 @@ namespace Xf.Page.Contents
         {
             return ButtonList.Exists(button =>
              {
-                 return footerSettings.ComparerTo(button.ButtonInfomation);
+                 return footerSettings.ComparerTo(button.ButtonInformation);
              });
         }
 
@@ -213,11 +213,11 @@ namespace Xf.Page.Contents
                 {
                     // Disabled buttons ignore taps, so SetActiveFooterButton can turn off
                     // CallbackJS buttons without removing them.
-                    if (x.ButtonInfomation.Enabled == false)
+                    if (x.ButtonInformation.Enabled == false)
                     {
                         return;
                     }
-                    switch (x.ButtonInfomation.FooterButtonAction.ActionType)
+                    switch (x.ButtonInformation.FooterButtonAction.ActionType)
                     {
                         case FooterButtonActionType.None:
                             return;
@@ -267,9 +267,9 @@ namespace Xf.Page.Contents
         {
             ButtonList.ForEach(button =>
             {
-                if (button.ButtonInfomation.FooterButtonAction.ActionType == FooterButtonActionType.CallbackJS)
+                if (button.ButtonInformation.FooterButtonAction.ActionType == FooterButtonActionType.CallbackJS)
                 {
-                    button.ButtonInfomation.Enabled = false;
+                    button.ButtonInformation.Enabled = false;
                     button.SetFooterButton();
                 }
             });

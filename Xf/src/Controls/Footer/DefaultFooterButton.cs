@@ -10,7 +10,7 @@ namespace Xf.Controls.Footer
     /// </summary>
     public class DefaultFooterButton
     {
-        public List<FooterButtonSetting> DefaultInfomation { get; } = new List<FooterButtonSetting>
+        public List<FooterButtonSetting> DefaultInformation { get; } = new List<FooterButtonSetting>
         {
             Create(1, "btn_footer_back.png", FooterButtonActionType.Back),
             Create(2, "btn_footer_reload.png", FooterButtonActionType.Reload),

@@ -10,13 +10,13 @@ namespace Xf.Controls.Footer
     /// </summary>
     public class FooterButton : Image
     {
-        public FooterButtonSetting ButtonInfomation { get; }
+        public FooterButtonSetting ButtonInformation { get; }
 
         public EventHandler Tap;
 
         public FooterButton(FooterButtonSetting setting)
         {
-            ButtonInfomation = setting;
+            ButtonInformation = setting;
             this.AddTapGesture(() => Tap?.Invoke(this, EventArgs.Empty));
         }
 
@@ -25,7 +25,7 @@ namespace Xf.Controls.Footer
         /// </summary>
         public void SetFooterButton()
         {
-            Source = ImageSource.FromUri(ButtonInfomation.GetDisplayImageUrl());
+            Source = ImageSource.FromUri(ButtonInformation.GetDisplayImageUrl());
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace Xf.Controls.Footer
         /// </summary>
         public void SetDefaultFooterButton()
         {
-            Source = ImageSource.FromFile(ButtonInfomation.GetDisplayImageFileName());
+            Source = ImageSource.FromFile(ButtonInformation.GetDisplayImageFileName());
         }
     }
 }
