@@ -179,11 +179,6 @@ namespace Xf.Droid.Controls.Web
             return xWebView.ShouldOverrideUrlLoadingAction(url);
         }
 
-        public override void OnLoadResource(Android.Webkit.WebView view, string url)
-        {
-            base.OnLoadResource(view, url);
-        }
-
         /// <summary>
         /// Forwards the request-based error overload to the code-based one, so both paths report
         /// errors the same way; a failed sub-resource of the page is not a page error.

@@ -211,10 +211,6 @@ namespace Android.Webkit
 
         public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
 
-        public virtual void OnLoadResource(WebView view, string url)
-        {
-        }
-
         public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
         {
         }
